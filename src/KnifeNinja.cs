@@ -1,0 +1,6 @@
+using UnityEngine;
+
+[RequireComponent(typeof(NinjaTapDirectionAction))]
+public class KnifeNinja : Ninja
+{
+}
