@@ -472,3 +472,11 @@ public class Catapult : MonoBehaviour
 
 	#endregion
 } 
+
+public enum CatapultStatus
+{
+	Free,
+	Charged,
+	Strained,
+	Shot
+}

@@ -139,3 +139,15 @@ public class EmotionsManager : MonoBehaviour
 	}
 
 }
+
+public enum EmotionType
+{
+	Angry,
+	Die,
+	Happy,
+	Hit1,
+	Hit2,
+	Original,
+	Sad,
+	CloseEyes
+}

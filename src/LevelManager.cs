@@ -360,3 +360,12 @@ public class LevelManager : MonoBehaviour {
 	}
 	
 }
+
+public enum LevelStatus
+{
+	Normal,
+	Successed,
+	Failed,
+	Paused,
+	InAction
+}

@@ -36,3 +36,11 @@ public class Mouth : MonoBehaviour
 		}
 	}
 }
+
+public enum MouthType
+{
+	Angry,
+	Happy,
+	Original,
+	Sad
+}

@@ -359,3 +359,22 @@ public class Ninja : MonoBehaviour
 	}
 	#endregion
 }
+
+public enum NinjaStatus
+{
+	InHolder,
+	InAir,
+	Landing,
+	Shooted,
+	NotHitted
+}
+
+public enum NinjaType
+{
+	NormalNinja,
+	XNinja
+}
+
+public enum ClanType
+{
+}

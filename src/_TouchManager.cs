@@ -93,3 +93,13 @@ public class _TouchManager : MonoBehaviour {
 		}
 	}
 }
+
+public struct MyTouch
+{
+	public int fingerId;
+	public Vector2 position;
+	public float deltaTime;
+	public Vector2 deltaPosition;
+	public TouchPhase phase;
+	public int tapCount;
+}
