@@ -29,7 +29,12 @@ public class Global : MonoBehaviour {
 			sounds = bool.Parse (PlayerPrefs.GetString("Sounds"));
 		}
 
-		// Both branches leave the key "false" and firstStart false once Awake has run.
+		if(PlayerPrefs.HasKey("ShowMessage")) {
+			ShowHelpMessages = bool.Parse (PlayerPrefs.GetString("ShowMessage"));
+		}
+
+		// Both branches leave the key "false"; firstStart stays true only on the very first start,
+		// when the key is missing.
 		if(PlayerPrefs.HasKey("FirstStart")) {
 			if(bool.Parse(PlayerPrefs.GetString("FirstStart")))
 			{
@@ -40,7 +45,7 @@ public class Global : MonoBehaviour {
 		else
 		{
 			PlayerPrefs.SetString("FirstStart", "false");
-			firstStart = false;
+			firstStart = true;
 		}
 
 		string lvlName = Application.loadedLevelName;

@@ -37,7 +37,7 @@ public class GuiNinjaEmotions : MonoBehaviour {
 	}
 	
 	
-	void OnDesable () 
+	void OnDisable () 
 	{
 		StopCoroutine("RandomEmotion");
 		StopCoroutine("BlinkEmotion");

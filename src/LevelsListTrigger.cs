@@ -7,11 +7,11 @@ public class LevelsListTrigger : MonoBehaviour {
 	
 	public GameObject[] levelsList = new GameObject[5];
 	
-	void OnEnabled() {
+	void OnEnable() {
 		levelsList[(Global.Instance.selectedClan - 1)].SetActive(true);
 	}
 	
-	void OnDisabled() {
+	void OnDisable() {
 		levelsList[(Global.Instance.selectedClan - 1)].SetActive(false);
 	}
 	

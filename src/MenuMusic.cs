@@ -13,7 +13,7 @@ public class MenuMusic : MonoBehaviour {
 		Messenger.AddListener<bool>("MusicOnOff", Music);
 	}
 	
-	void Destroy()
+	void OnDestroy()
 	{
 		Messenger.RemoveListener<bool>("MusicOnOff", Music);
 	}

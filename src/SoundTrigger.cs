@@ -17,7 +17,7 @@ public class SoundTrigger : MonoBehaviour {
 		Messenger.AddListener<bool>("SoundsOnOff", Sound);
 	}
 	
-	void Destroy()
+	void OnDestroy()
 	{
 		Messenger.RemoveListener<bool>("SoundsOnOff", Sound);
 	}
