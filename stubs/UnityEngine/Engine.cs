@@ -116,6 +116,8 @@ namespace UnityEngine
 			TouchScript.TouchManager.ResetState();
 		}
 
+		internal static bool Building { get { return building; } }
+
 		internal static void RequestQuit() { QuitRequested = true; }
 
 		internal static AsyncOperation RequestLoad(string sceneName, bool async)

@@ -85,6 +85,8 @@ namespace UnityEngine
 		{
 			this.name = name;
 			AddComponent<Transform>();
+			// Made while the game runs, it is live at once; a scene's objects awaken once it is built.
+			awakened = !Engine.Building;
 			Engine.Register(this);
 		}
 
