@@ -33,7 +33,7 @@ namespace UnityEngine
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
-		public override bool Equals(object o) { return o is Object ? this == (Object)o : (o == null && !this); }
+		public override bool Equals(object o) { return o == null ? !this : ReferenceEquals(this, o); }
 		public override int GetHashCode() { return System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this); }
 		public override string ToString() { return name + " (" + GetType().Name + ")"; }
 

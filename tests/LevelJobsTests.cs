@@ -1,0 +1,143 @@
+using UnityEngine;
+using Xunit;
+using static ExampleLevel;
+
+public class LevelJobsTests : GameTest
+{
+	[Theory]
+	[InlineData("Level12Clan3", 12, 3)]
+	[InlineData("Main menu", 1, 2)]
+	public void Job01_SettingsAtStart(string scene, int level, int clan)
+	{
+		PlayerPrefs.SetString("Music", "False");
+		PlayerPrefs.SetString("Sounds", "False");
+		PlayerPrefs.SetString("ShowMessage", "False");
+		PlayerPrefs.SetString("FirstStart", "false");
+		Time.timeScale = 0.5f;
+		Engine.RegisterScene(scene, () => Add<Global>(Make("Global", null, 0, 0)));
+		Engine.LoadScene(scene);
+		Engine.Step();
+
+		Global global = Global.Instance;
+		Assert.False(global.music || global.sounds || global.ShowHelpMessages || global.firstStart);
+		Assert.Equal(level, global.level);
+		Assert.Equal(clan, global.selectedClan);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	[Fact]
+	public void Job02_FirstStartRouting()
+	{
+		GameObject comic = null, mainMenu = null, clanPanel = null, languagePanel = null;
+		Engine.RegisterScene("Main menu", () =>
+		{
+			Add<Global>(Make("Global", null, 0, 0));
+			mainMenu = Make("MainMenu", null, 0, 0);
+			clanPanel = Make("SelectClan", null, 0, 0);
+			languagePanel = Make("SelectLanguage", null, 0, 0);
+			foreach (GameObject panel in new[] { mainMenu, clanPanel, languagePanel }) panel.SetActive(false);
+			comic = Make("Comix", null, 0, 0);
+			Add<ComixTrigger>(comic, c => c.mainMenu = mainMenu.transform);
+			Add<FirstStartTrigger>(Make("FirstStart", null, 0, 0), f => { f.selectClan = clanPanel.transform; f.selectLanguage = languagePanel.transform; });
+		});
+
+		Engine.LoadScene("Main menu");
+		Engine.Step();
+		Assert.True(comic.activeSelf && clanPanel.activeSelf);
+		Assert.False(mainMenu.activeSelf || languagePanel.activeSelf);
+
+		Engine.LoadScene("Main menu");
+		Engine.Step();
+		Assert.False(comic.activeSelf || clanPanel.activeSelf);
+		Assert.True(mainMenu.activeSelf && languagePanel.activeSelf);
+	}
+
+	[Fact]
+	public void Job25_InLevelButtons()
+	{
+		Engine.RegisterScene("Main menu", () => { });
+		Engine.RegisterScene("Level2Clan1", () => Add<Global>(Make("Global", null, 0, 0)));
+		LoadLevel();
+		InLeveButtonsControl buttons = Add<InLeveButtonsControl>(new GameObject("Buttons"));
+		Engine.Step();
+		LevelManager levelManager = Find<LevelManager>();
+		int paused = 0;
+		Messenger.AddListener("Paused", () => paused++);
+
+		buttons.PauseButton();
+		Assert.Equal(LevelStatus.Paused, levelManager.levelStatus);
+		Assert.Equal(1, paused);
+		buttons.BackButton();
+		Assert.Equal(LevelStatus.InAction, levelManager.levelStatus);
+
+		buttons.RestartButton();
+		Engine.Step();
+		Assert.Equal(ExampleLevel.Name, Application.loadedLevelName);
+		Assert.True(levelManager == null && Find<LevelManager>() != null);
+
+		buttons = Add<InLeveButtonsControl>(new GameObject("Buttons"));
+		Engine.Step();
+		buttons.NextButton();
+		Engine.Step();
+		Assert.Equal("Level2Clan1", Application.loadedLevelName);
+
+		buttons = Add<InLeveButtonsControl>(new GameObject("Buttons"));
+		Engine.Step();
+		buttons.MenuButton();
+		Engine.Step();
+		Assert.Equal("Main menu", Application.loadedLevelName);
+	}
+
+	[Fact]
+	public void Job32_RandomEnemy()
+	{
+		GameObject placeholder = null;
+		Engine.RegisterScene("Level1Clan1", () =>
+		{
+			Build();
+			Enemy prefab = BuildEnemy("Pooled", 0, 0);
+			Engine.MakePrefab(prefab.gameObject);
+			placeholder = Make("RandomEnemy", null, 12, -3.6f);
+			Add<EnemyPool>(placeholder, p => p.pool = new[] { prefab });
+			Add<Enemy>(placeholder);
+		});
+		LoadLevel();
+		Engine.Step();
+
+		Assert.False(placeholder.activeSelf);
+		LevelManager levelManager = Find<LevelManager>();
+		Assert.Equal(3, levelManager.enemysList.Count);
+		Enemy pooled = levelManager.enemysList.Find(e => e.name == "Pooled(Clone)");
+		Assert.Equal(placeholder.transform.position, pooled.transform.position);
+	}
+
+	[Fact]
+	public void Job34_Rope()
+	{
+		LoadLevel();
+		GameObject rope = new GameObject("Rope");
+		Add<Rope>(rope, r =>
+		{
+			r.hJ1 = Add<HingeJoint2D>(rope, h => h.connectedBody = GameObject.Find("Enemy1").GetComponent<Rigidbody2D>());
+			r.hJ2 = Add<HingeJoint2D>(rope, h => h.connectedBody = GameObject.Find("Wood1").GetComponent<Rigidbody2D>());
+		});
+		Engine.Step();
+
+		// The check runs as an end's death is broadcast, before it is gone, so the next one hides it.
+		GameObject.Find("Enemy1").GetComponent<Enemy>().Die();
+		Assert.True(rope.activeSelf);
+		GameObject.Find("Enemy2").GetComponent<Enemy>().Die();
+		Assert.False(rope.activeSelf);
+	}
+
+	[Fact]
+	public void Job69_Drag()
+	{
+		LoadLevel();
+		GameObject box = GameObject.Find("Wood1");
+		Add<Drag>(box);
+
+		box.SendMessage("StartDrag");
+		Assert.NotNull(box.GetComponent<SpringJoint>());
+	}
+}
