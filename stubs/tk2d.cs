@@ -26,12 +26,45 @@ public class tk2dTiledSprite : tk2dBaseSprite
 	public Vector2 dimensions;
 }
 
+/// <summary>
+/// The camera with its zoom: at ZoomFactor 1 one world unit shows as orthographicPixelsPerMeter
+/// screen pixels, at 2 as twice as many. The zoom drives the Camera on the same object.
+/// </summary>
 public class tk2dCamera : MonoBehaviour
 {
-	public float ZoomFactor = 1;
+	private float zoomFactor = 1;
 	public tk2dCameraSettings CameraSettings = new tk2dCameraSettings();
 
-	public Rect ScreenExtents { get { return new Rect(); } }
+	public float ZoomFactor
+	{
+		get { return zoomFactor; }
+		set
+		{
+			zoomFactor = value;
+			Apply();
+		}
+	}
+
+	/// <summary>The visible world rectangle at the current zoom, relative to the camera's position.</summary>
+	public Rect ScreenExtents
+	{
+		get
+		{
+			float halfHeight = HalfHeight;
+			float halfWidth = halfHeight * Screen.width / Screen.height;
+			return new Rect(-halfWidth, -halfHeight, 2 * halfWidth, 2 * halfHeight);
+		}
+	}
+
+	private float HalfHeight { get { return Screen.height / 2f / (CameraSettings.orthographicPixelsPerMeter * zoomFactor); } }
+
+	private void Awake() { Apply(); }
+
+	private void Apply()
+	{
+		Camera cam = GetComponent<Camera>();
+		if (cam != null) cam.orthographicSize = HalfHeight;
+	}
 }
 
 public class tk2dCameraSettings

@@ -12,6 +12,13 @@ namespace TouchScript
 		Vector2 PreviousPosition { get; }
 	}
 
+	/// <summary>A touch as an input source tracks it, in screen pixels.</summary>
+	internal class TouchPoint : ITouch
+	{
+		public Vector2 Position { get; set; }
+		public Vector2 PreviousPosition { get; set; }
+	}
+
 	public class TouchEventArgs : EventArgs
 	{
 		public IList<ITouch> Touches { get; private set; }
@@ -44,14 +51,77 @@ namespace TouchScript
 		public int NumberOfTouches { get { return ActiveTouches.Count; } }
 		public IList<ITouch> ActiveTouches { get; private set; } = new List<ITouch>();
 
+		/// <summary>
+		/// An input source's changes of one step: each group that has touches goes out as one event.
+		/// Begun touches join ActiveTouches before their event, ended and cancelled ones leave it
+		/// before theirs.
+		/// </summary>
+		internal void Report(List<ITouch> began, List<ITouch> moved, List<ITouch> ended, List<ITouch> cancelled)
+		{
+			foreach (ITouch touch in began) ActiveTouches.Add(touch);
+			Raise(TouchesBegan, began);
+			Raise(TouchesMoved, moved);
+			foreach (ITouch touch in ended) ActiveTouches.Remove(touch);
+			Raise(TouchesEnded, ended);
+			foreach (ITouch touch in cancelled) ActiveTouches.Remove(touch);
+			Raise(TouchesCancelled, cancelled);
+		}
+
+		private void Raise(EventHandler<TouchEventArgs> handler, List<ITouch> touches)
+		{
+			if (handler != null && touches.Count > 0) handler(this, new TouchEventArgs(touches));
+		}
+
 		internal static void ResetState() { instance = null; }
 	}
 }
 
 namespace TouchScript.InputSources
 {
+	/// <summary>
+	/// Reads the engine's touches every step while enabled and reports their changes to
+	/// TouchManager; stationary touches are not reported, and touches it never saw begin are
+	/// ignored. Switched off, it cancels the touches it holds.
+	/// </summary>
 	public class MobileInput : MonoBehaviour
 	{
+		private Dictionary<int, TouchPoint> points = new Dictionary<int, TouchPoint>();
+
+		private void Update()
+		{
+			List<ITouch> began = new List<ITouch>(), moved = new List<ITouch>(), ended = new List<ITouch>(), cancelled = new List<ITouch>();
+			foreach (TouchPoint point in points.Values) point.PreviousPosition = point.Position;
+			foreach (Touch touch in Input.touches)
+			{
+				TouchPoint point;
+				if (touch.phase == TouchPhase.Began)
+				{
+					point = new TouchPoint { Position = touch.position, PreviousPosition = touch.position };
+					points[touch.fingerId] = point;
+					began.Add(point);
+					continue;
+				}
+				if (touch.phase == TouchPhase.Stationary || !points.TryGetValue(touch.fingerId, out point)) continue;
+				point.Position = touch.position;
+				if (touch.phase == TouchPhase.Moved)
+				{
+					moved.Add(point);
+					continue;
+				}
+				points.Remove(touch.fingerId);
+				if (touch.phase == TouchPhase.Ended) ended.Add(point);
+				else cancelled.Add(point);
+			}
+			TouchManager.Instance.Report(began, moved, ended, cancelled);
+		}
+
+		private void OnDisable()
+		{
+			if (points.Count == 0) return;
+			List<ITouch> cancelled = new List<ITouch>(points.Values);
+			points.Clear();
+			TouchManager.Instance.Report(new List<ITouch>(), new List<ITouch>(), new List<ITouch>(), cancelled);
+		}
 	}
 }
 

@@ -63,6 +63,7 @@ namespace UnityEngine
 				stepCount++;
 				Time.deltaTime = 0.02f * Time.timeScale;
 				Time.elapsed += Time.deltaTime;
+				Input.NextFrame();
 				RunStarts();
 				Broadcast("FixedUpdate");
 				Physics2D.Simulate(Time.deltaTime);
