@@ -140,4 +140,34 @@ public class LevelJobsTests : GameTest
 		box.SendMessage("StartDrag");
 		Assert.NotNull(box.GetComponent<SpringJoint>());
 	}
+
+	[Fact]
+	public void Job70_ProGridsExtensions()
+	{
+		LoadLevel();
+		Engine.Step();
+		Transform[] triggers = { GameObject.Find("LeftTrigger").transform, GameObject.Find("RightTrigger").transform };
+		Camera camera = Find<Camera>();
+
+		Assert.True(ProGrids2.PGExtensions.Contains(triggers, triggers[1]));
+		Assert.False(ProGrids2.PGExtensions.Contains(triggers, camera.transform));
+		Assert.Equal(6f, ProGrids2.PGExtensions.Sum(new Vector3(1, 2, 3)));
+		Assert.True(ProGrids2.PGExtensions.InFrustum(camera, camera.transform.position));
+		Assert.False(ProGrids2.PGExtensions.InFrustum(camera, camera.transform.position + new Vector3(100, 0, 0)));
+	}
+
+	[Fact]
+	public void Job71_Util()
+	{
+		LoadLevel();
+		Engine.Step();
+		Camera camera = Find<Camera>();
+
+		Assert.Equal(25f, Util.ValueToPercent(50, 200));
+		Assert.Equal(50f, Util.PercentToValue(25, 200));
+		Vector3 middle = Util.ScreenToWorld(new Vector3(Screen.width / 2f, Screen.height / 2f, 0));
+		Assert.Equal((Vector2)camera.transform.position, (Vector2)middle);
+		Assert.Equal(Find<tk2dCamera>().CameraSettings.orthographicPixelsPerMeter, Util.PixelsPerMeter());
+		Assert.Equal(90f, Util.CalculateAngle(Vector3.zero, Vector3.up).eulerAngles.z, 3);
+	}
 }
