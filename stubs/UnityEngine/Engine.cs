@@ -423,8 +423,9 @@ namespace UnityEngine
 				StopCoroutines((MonoBehaviour)c, null);
 				invocations.RemoveAll(i => i.owner == (object)c);
 			}
-			c.destroyed = true;
+			// Removed before it is marked: a destroyed component equals every other destroyed one.
 			if (!(c is Transform)) c.gameObject.components.Remove(c);
+			c.destroyed = true;
 		}
 	}
 }
