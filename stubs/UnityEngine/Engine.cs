@@ -423,9 +423,8 @@ namespace UnityEngine
 				StopCoroutines((MonoBehaviour)c, null);
 				invocations.RemoveAll(i => i.owner == (object)c);
 			}
-			// Removed before it is marked: a destroyed component equals every other destroyed one.
-			if (!(c is Transform)) c.gameObject.components.Remove(c);
 			c.destroyed = true;
+			if (!(c is Transform)) c.gameObject.components.Remove(c);
 		}
 	}
 }

@@ -24,12 +24,12 @@ namespace UnityEngine
 		// A destroyed object compares equal to null and is false as a bool.
 		public static implicit operator bool(Object o) { return !ReferenceEquals(o, null) && !o.destroyed; }
 
+		// Two objects are equal only when they are the same one, destroyed or not.
 		public static bool operator ==(Object a, Object b)
 		{
-			bool aNull = ReferenceEquals(a, null) || a.destroyed;
-			bool bNull = ReferenceEquals(b, null) || b.destroyed;
-			if (aNull || bNull) return aNull && bNull;
-			return ReferenceEquals(a, b);
+			if (!ReferenceEquals(a, null) && !ReferenceEquals(b, null)) return ReferenceEquals(a, b);
+			Object other = ReferenceEquals(a, null) ? b : a;
+			return ReferenceEquals(other, null) || other.destroyed;
 		}
 
 		public static bool operator !=(Object a, Object b) { return !(a == b); }
