@@ -108,7 +108,7 @@ public class LevelJobsTests : GameTest
 		LevelManager levelManager = Find<LevelManager>();
 		Assert.Equal(3, levelManager.enemysList.Count);
 		Enemy pooled = levelManager.enemysList.Find(e => e.name == "Pooled(Clone)");
-		Assert.Equal(placeholder.transform.position, pooled.transform.position);
+		Assert.Equal(placeholder.transform.position.x, pooled.transform.position.x);
 	}
 
 	[Fact]

@@ -3,16 +3,14 @@ using Xunit;
 
 public class PhysicsTests : GameTest
 {
-	// Loads the level, lets it settle, loads the first ninja as LevelManager does and shoots it from
-	// the sling's middle as Catapult.Shot does.
+	// Loads the level, waits for the first ninja in the sling and shoots it from the sling's middle
+	// as Catapult.Shot does.
 	private static Ninja Shoot(Vector2 velocity)
 	{
 		LoadLevel();
-		Engine.Run(3);
-		Messenger.Broadcast("CatapultCharge");
+		Engine.Run(4.5f);
 		Catapult catapult = Find<Catapult>();
 		Ninja ninja = catapult.ninja;
-		ninja.transform.position = catapult.middleBeginPos;
 		catapult.status = CatapultStatus.Shot;
 		ninja.thisRigidbody2D.isKinematic = false;
 		ninja.thisRigidbody2D.AddForce(velocity * ninja.thisRigidbody2D.mass, ForceMode2D.Impulse);
