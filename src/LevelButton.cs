@@ -60,7 +60,6 @@ public class LevelButton : MonoBehaviour {
 		{
 			setStars(1);
 		}else
-		if(levelScore == 0 || levelGoodScore == 0)
 		{
 			setStars(0);
 		}

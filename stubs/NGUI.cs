@@ -19,16 +19,31 @@ public class UIButton : MonoBehaviour
 
 public class UIToggle : MonoBehaviour
 {
-	public bool value;
 	public bool startsActive;
+	private bool state;
 
-	public void Set(bool state) { value = state; }
+	// Before its Start a toggle shows, and is set through, the state it starts with.
+	public bool value
+	{
+		get { return started ? state : startsActive; }
+		set { Set(value); }
+	}
+
+	public void Set(bool state)
+	{
+		if (started) this.state = state;
+		else startsActive = state;
+	}
+
+	private void Start() { state = startsActive; }
 }
 
+// Lays out its children as a scrolling list; nothing is drawn, so it is only their parent.
 public class UIWrapContent : MonoBehaviour
 {
 }
 
+// Plays its sound when its widget is clicked, while enabled; nothing is heard.
 public class UIPlaySound : MonoBehaviour
 {
 }
@@ -44,5 +59,10 @@ public class TweenPosition : MonoBehaviour
 
 public static class Localization
 {
-	public static string language = "English";
+	// Kept in the saved prefs, as NGUI keeps it, so a chosen language lasts; "English" until then.
+	public static string language
+	{
+		get { return PlayerPrefs.GetString("Language", "English"); }
+		set { PlayerPrefs.SetString("Language", value); }
+	}
 }

@@ -1,15 +1,38 @@
 // Stand-in for the 2D Toolkit plug-in: sprites that hold the name they show, and the camera with
 // its zoom. There is no art and nothing is drawn.
+using System.Collections.Generic;
 using UnityEngine;
 
+[RequireComponent(typeof(Renderer))]
 public class tk2dBaseSprite : MonoBehaviour
 {
+	// Without art a sprite collection is only names. Each name gets an id the first time it is
+	// asked for and keeps it in every sprite; id 0 is the empty name of a sprite never set.
+	private static readonly List<string> names = new List<string> { "" };
+
+	// The sprite shown, by id: the name it holds is names[spriteId].
 	public int spriteId;
 	public Color color = Color.white;
 	public Vector3 scale = Vector3.one;
 
-	public void SetSprite(string spriteName) { }
-	public int GetSpriteIdByName(string spriteName) { return 0; }
+	public void SetSprite(string spriteName) { spriteId = GetSpriteIdByName(spriteName); }
+
+	public int GetSpriteIdByName(string spriteName)
+	{
+		int id = names.IndexOf(spriteName);
+		if (id >= 0) return id;
+		names.Add(spriteName);
+		return names.Count - 1;
+	}
+
+	// The size in world units before the object's own scale: a plain sprite is one unit a side.
+	internal virtual Vector3 Size { get { return new Vector3(scale.x, scale.y, 0); } }
+
+	// Sliced and tiled sprites are sized in pixels of a collection of 100 pixels a unit.
+	internal Vector3 PixelSize(Vector2 dimensions)
+	{
+		return new Vector3(dimensions.x / 100 * scale.x, dimensions.y / 100 * scale.y, 0);
+	}
 }
 
 public class tk2dSprite : tk2dBaseSprite
@@ -19,11 +42,15 @@ public class tk2dSprite : tk2dBaseSprite
 public class tk2dSlicedSprite : tk2dBaseSprite
 {
 	public Vector2 dimensions;
+
+	internal override Vector3 Size { get { return PixelSize(dimensions); } }
 }
 
 public class tk2dTiledSprite : tk2dBaseSprite
 {
 	public Vector2 dimensions;
+
+	internal override Vector3 Size { get { return PixelSize(dimensions); } }
 }
 
 public class tk2dCamera : MonoBehaviour

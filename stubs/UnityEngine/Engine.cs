@@ -424,7 +424,7 @@ namespace UnityEngine
 				invocations.RemoveAll(i => i.owner == (object)c);
 			}
 			c.destroyed = true;
-			if (!(c is Transform)) c.gameObject.components.Remove(c);
+			if (!(c is Transform)) c.gameObject.components.RemoveAll(x => ReferenceEquals(x, c));
 		}
 	}
 }

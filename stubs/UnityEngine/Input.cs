@@ -35,30 +35,4 @@ namespace UnityEngine
 		public Vector3 ScreenToWorldPoint(Vector3 position) { return position; }
 		public Vector3 WorldToViewportPoint(Vector3 position) { return position; }
 	}
-
-	public class Renderer : Component
-	{
-		public Bounds bounds { get { return new Bounds(transform.position, Vector3.zero); } }
-	}
-
-	public class LineRenderer : Renderer
-	{
-		public void SetWidth(float start, float end) { }
-		public void SetVertexCount(int count) { }
-		public void SetPosition(int index, Vector3 position) { }
-	}
-
-	public class AudioSource : Behaviour
-	{
-		public bool isPlaying { get; private set; }
-
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
-	}
-
-	public class ParticleSystem : Component
-	{
-		public bool IsAlive() { return IsAlive(true); }
-		public bool IsAlive(bool withChildren) { return false; }
-	}
 }
