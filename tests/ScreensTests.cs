@@ -142,7 +142,7 @@ public class ScreensTests : GameTest
 		Assert.Null(GameObject.Find("Camera").GetComponent<AudioSource>());
 	}
 
-	[Fact(Skip = "needs issue 7 mend")]
+	[Fact]
 	public void Job05_HelpTipsOption()
 	{
 		UIToggle toggle = null;
@@ -204,7 +204,7 @@ public class ScreensTests : GameTest
 		Assert.True(russian.value && !english.value);
 	}
 
-	[Fact(Skip = "needs issue 7 mend")]
+	[Fact]
 	public void Job07_ClanChoice()
 	{
 		MainMenu menu = null;
