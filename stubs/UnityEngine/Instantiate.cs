@@ -117,7 +117,7 @@ namespace UnityEngine
 				foreach (object item in (IList)value) list.Add(CopyValue(item, map, depth + 1));
 				return list;
 			}
-			if ((t.Attributes & TypeAttributes.Serializable) != 0 && !(value is Delegate))
+			if (Attribute.IsDefined(t, typeof(SerializableAttribute)) && !(value is Delegate))
 			{
 				object copy = Activator.CreateInstance(t, true);
 				foreach (FieldInfo f in t.GetFields(AllFields))
