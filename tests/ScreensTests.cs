@@ -315,23 +315,6 @@ public class ScreensTests : GameTest
 	}
 
 	[Fact]
-	public void Job13_RatePanel()
-	{
-		VoteManager vote = null;
-		Action build = () => vote = Add<VoteManager>(Go("Vote", null, 0, -10), v => v.canShow = true);
-		PlayerPrefs.SetInt("5StarsCycleCount", 4);
-		Menu(build);
-		Menu(build);
-		Assert.Equal(6, vote.cycleCount);
-		vote.CloseWindow();
-		Assert.Equal(0, PlayerPrefs.GetInt("5StarsCycleCount"));
-		vote.ThumbUp();
-		Assert.Contains("OpenURL: market://details?id=" + Application.bundleIdentifier, Engine.Log);
-		Menu(build);
-		Assert.False(vote.gameObject.activeSelf || vote.canShow);
-	}
-
-	[Fact]
 	public void Job14_Ads()
 	{
 		GameObject ads = null, sprite = null, anchor = null;

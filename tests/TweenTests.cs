@@ -28,6 +28,8 @@ public class TweenTests : GameTest
 		Catapult catapult = Find<Catapult>();
 		float over = Cam.position.x;
 		Assert.Equal(Clamped(Find<LevelManager>().constrPosition.x), over, 3);
+		// 3 ninjas of 1000, 2 enemies of 500, wood 100 + 100 and stone 150: 3000/2.3 + 1000 + 350/4.
+		Assert.Equal(Mathf.RoundToInt(3000 / 2.3f + 1000 + 350 / 4), PlayerPrefs.GetInt("GoodScoreLevel1Clan1"));
 
 		Engine.Run(2.1f);
 		Assert.False(input.enabled);
@@ -135,6 +137,8 @@ public class TweenTests : GameTest
 		Engine.Run(1);
 		Assert.Equal(-10, panel.transform.position.y, 3);
 		Assert.True(PlayerPrefs.HasKey("5StarsCanShow"));
+		if (answer == "ThumbUp") Assert.Contains("OpenURL: market://details?id=" + Application.bundleIdentifier, Engine.Log);
+		else Assert.Equal(0, PlayerPrefs.GetInt("5StarsCycleCount"));
 
 		Object.Destroy(panel.gameObject);
 		Engine.Step();
