@@ -4,12 +4,9 @@ public class FastNinja : Ninja
 {
 	public float	mass = 1f;
 
-	/// <summary>
-	/// Sets the mass without calling base.Awake, so none of the Ninja references are cached for
-	/// this type.
-	/// </summary>
 	private void Awake()
 	{
+		base.Awake();
 		if (GetComponent<Rigidbody2D>() != null)
 			GetComponent<Rigidbody2D>().mass = mass;
 	}

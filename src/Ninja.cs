@@ -138,9 +138,6 @@ public class Ninja : MonoBehaviour
 	{
 		if (Status != NinjaStatus.Shooted)
 		{
-			if (thisCollisionAction != null)
-				thisCollisionAction.Action(col);
-			
 			Status = NinjaStatus.Landing;		
 			
 			colGo = col.gameObject;

@@ -23,8 +23,8 @@ public class NinjaCollisionAction : MonoBehaviour {
 	}
 
 	void OnCollisionEnter2D(Collision2D col){
-		// Ignores collisions while the ninja sits in the holder or has not been hit yet.
-		if(ninja.Status != NinjaStatus.NotHitted && ninja.Status!=NinjaStatus.InHolder)
+		// Ignores collisions while the ninja waits or sits in the holder.
+		if(ninja.Status != NinjaStatus.Shooted && ninja.Status!=NinjaStatus.InHolder)
 		{
 			// The counter keeps going down past zero, so only the first actionCount collisions
 			// trigger the effect.

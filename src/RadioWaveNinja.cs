@@ -21,7 +21,7 @@ public class RadioWaveNinja : Ninja
 	public override void OnCollisionEnter2D(Collision2D col)
 	{		
 		base.OnCollisionEnter2D(col);
-		if (!thisHit)
+		if (!thisHit && Status != NinjaStatus.Shooted)
 		{
 			thisHit = true;
 			base.StartCoroutine("EffectTimer");
