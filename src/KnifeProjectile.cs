@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class KnifeProjectile : Projectile
 {
-	private void Start()
+	private void Awake()
 	{
 		base.Start();
 	}

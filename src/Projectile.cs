@@ -48,6 +48,7 @@ public class Projectile : MonoBehaviour
 		thisRigidBody2D.isKinematic = false;
 		thisRigidBody2D.velocity    = Vector2.zero;
 		thisRigidBody2D.angularVelocity = 0f;
+		thisRigidBody2D.AddForce((Vector2)direction * force, forceMode);
 	}
 		
 	private Quaternion calculateAngle(float angle)

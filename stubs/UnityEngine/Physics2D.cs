@@ -20,7 +20,7 @@ namespace UnityEngine
 		private const float Bounce = 0.1f;          // restitution of impacts faster than 1 m/s
 		private const float SleepSpeed = 0.05f;
 		private const float TimeToSleep = 0.5f;
-		private const float WakeSpeed = 0.5f;       // an impact this fast wakes a sleeping body
+		private const float WakeSpeed = 0.5f;       // an approach this fast wakes a sleeping body
 
 		private class Contact
 		{
@@ -309,11 +309,12 @@ namespace UnityEngine
 						contact = new Contact { a = a, b = b, impact = Velocity(rb) - Velocity(ra) };
 						touching.Add(contact);
 						begun.Add(contact);
-						if (Vector2.Dot(contact.impact, normal) < -WakeSpeed)
-						{
-							Wake(a);
-							Wake(b);
-						}
+					}
+					// Pressed together this fast, new contact or lasting, a sleeping body wakes.
+					if (Vector2.Dot(Velocity(rb) - Velocity(ra), normal) < -WakeSpeed)
+					{
+						Wake(a);
+						Wake(b);
 					}
 					contact.normal = normal;
 					if (depth > 0) solved.Add(contact);
