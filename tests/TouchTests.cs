@@ -24,16 +24,11 @@ public class TouchTests : GameTest
 		Engine.Step();
 	}
 
-	// Reaches the loaded sling as the level's opening pan ends: its callback ChargeCatapult, the
-	// camera over the catapult and the ninja in the sling, where the pan's tweens put them.
+	// Waits for the level's opening pan to end and the first ninja to be tweened into the sling.
 	private Ninja ChargeSling()
 	{
-		Engine.Run(4);
-		Find<LevelManager>().SendMessage("ChargeCatapult");
+		Engine.Run(4.5f);
 		catapult = Find<Catapult>();
-		Transform cam = Find<tk2dCamera>().transform;
-		cam.position = new Vector3(catapult.transform.position.x, cam.position.y, cam.position.z);
-		catapult.ninja.transform.position = catapult.middle.transform.position;
 		return catapult.ninja;
 	}
 
@@ -74,6 +69,7 @@ public class TouchTests : GameTest
 		Assert.Equal(CatapultStatus.Shot, catapult.status);
 		Assert.Equal(NinjaStatus.InAir, ninja.Status);
 		Assert.False(ninja.thisRigidbody2D.isKinematic);
+		Assert.True(ninja.thisRigidbody2D.velocity.x > 0 && ninja.thisRigidbody2D.velocity.y > 0);
 		Assert.Empty(Engine.Errors);
 	}
 
@@ -122,9 +118,7 @@ public class TouchTests : GameTest
 	public void Job68_TouchRelay()
 	{
 		LoadLevel();
-		GameObject relay = Engine.MakePrefab(new GameObject("TouchRelay"));
-		relay.AddComponent<_TouchManager>();
-		Object.Instantiate(relay);
+		new GameObject("TouchRelay").AddComponent<_TouchManager>();
 		List<string> heard = new List<string>();
 		foreach (string name in new[] { "Began", "Moved", "Ended" })
 			Messenger.AddListener<MyTouch, TouchPhase>(name, (t, phase) => heard.Add(name + " " + t.fingerId + " " + t.position.x));
