@@ -378,11 +378,10 @@ namespace UnityEngine
 			foreach (Invocation i in due)
 			{
 				invocations.Remove(i);
-				if (!i.owner.destroyed && Find(i.owner.GetType(), i.methodName, false) != null
-				    && Find(i.owner.GetType(), i.methodName, false).GetParameters().Length == 0)
-					Message(i.owner, i.methodName, null);
-				else if (!i.owner.destroyed)
-					Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.methodName + " couldn't be called.");
+				if (i.owner.destroyed) continue;
+				MethodInfo m = Find(i.owner.GetType(), i.methodName, false);
+				if (m != null && m.GetParameters().Length == 0) Invoke(i.owner, m, null);
+				else Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.methodName + " couldn't be called.");
 			}
 		}
 

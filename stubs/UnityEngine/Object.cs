@@ -109,11 +109,17 @@ namespace UnityEngine
 		public void SetActive(bool value)
 		{
 			if (active == value) return;
+			ChangeActivation(() => active = value);
+		}
+
+		// Makes the change, then wakes or puts to sleep each object below that it turned on or off.
+		internal void ChangeActivation(Action change)
+		{
 			List<GameObject> tree = new List<GameObject>();
 			transform.Collect(tree);
 			bool[] before = new bool[tree.Count];
 			for (int i = 0; i < tree.Count; i++) before[i] = tree[i].activeInHierarchy;
-			active = value;
+			change();
 			for (int i = 0; i < tree.Count; i++)
 			{
 				bool now = tree[i].activeInHierarchy;

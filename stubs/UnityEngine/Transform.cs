@@ -40,36 +40,17 @@ namespace UnityEngine
 			Vector3 pos = position;
 			Quaternion rot = rotation;
 			Vector3 scale = lossyScale;
-			bool wasActive = gameObject.activeInHierarchy;
-			if (parentTransform != null) parentTransform.children.Remove(this);
-			parentTransform = newParent;
-			if (newParent != null) newParent.children.Add(this);
-			if (worldPositionStays)
+			gameObject.ChangeActivation(() =>
 			{
+				if (parentTransform != null) parentTransform.children.Remove(this);
+				parentTransform = newParent;
+				if (newParent != null) newParent.children.Add(this);
+				if (!worldPositionStays) return;
 				rotation = rot;
 				Vector3 ps = newParent == null ? Vector3.one : newParent.lossyScale;
 				localScl = new Vector3(Div(scale.x, ps.x), Div(scale.y, ps.y), Div(scale.z, ps.z));
 				position = pos;
-			}
-			bool nowActive = gameObject.activeInHierarchy;
-			if (nowActive != wasActive)
-			{
-				List<GameObject> tree = new List<GameObject>();
-				Collect(tree);
-				foreach (GameObject g in tree)
-					if (g.activeSelf && g.transform.IsUnder(this))
-					{
-						if (nowActive) Engine.Activate(g); else Engine.Deactivate(g);
-					}
-			}
-		}
-
-		// Whether every object between this and the changed one is active, so that it followed.
-		private bool IsUnder(Transform top)
-		{
-			for (Transform t = this; t != top; t = t.parent)
-				if (!t.gameObject.activeSelf) return false;
-			return true;
+			});
 		}
 
 		private static float Div(float a, float b) { return b == 0 ? a : a / b; }
