@@ -78,15 +78,15 @@ public class Construction : MonoBehaviour {
   private void ChangeImage()
   {
     // Integer division: with health 6 the sprite switches to sprites[0] once currentHealth is 4 or
-    // less (2*6/3 = 4).
-    if (currentHealth <= 2*health/3)
+    // less (2*6/3 = 4), and to sprites[1] once it is 2 or less (6/3 = 2).
+    if (currentHealth <= health/3)
     {
-      if (sprites[0] != null)   image.SetSprite(sprites[0]);
+      if (sprites[1] != null)   image.SetSprite(sprites[1]);
     }
     else
-      if (currentHealth <= 2*health/3  && sprites[1] != null)
+      if (currentHealth <= 2*health/3  && sprites[0] != null)
       {
-      image.SetSprite(sprites[1]);
+      image.SetSprite(sprites[0]);
       }
   
   }

@@ -68,16 +68,16 @@ public class Eyes: MonoBehaviour
 
 public enum EyesType
 {
-	Big1,
-	Big2,
-	Big3,
-	Closed,
-	Die1,
-	Die2,
-	Die3,
-	Die4,
-	Original1,
-	Original2,
-	Wink,
-	Hit2
+    Big1,
+    Big2,
+    Big3,
+    Closed,
+    Die1,
+    Die2,
+    Die3,
+    Die4,
+    Original1,
+    Original2,
+    Wink,
+    Hit2
 }

@@ -29,7 +29,7 @@ public class InLeveButtonsControl : MonoBehaviour {
 	
 	public void BackButton()
 	{
-		levelManager.levelStatus = LevelStatus.InAction;
+		levelManager.levelStatus = LevelStatus.Normal;
 		Messenger.Broadcast(LevelStatus.InAction.ToString());
 	}
 	

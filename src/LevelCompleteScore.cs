@@ -44,8 +44,8 @@ public class LevelCompleteScore : MonoBehaviour {
 		levelGoodScore = Global.Instance.LoadLevelGoodScore(Global.Instance.level);
 		score += value;
 		scoreText.text = score.ToString();
-		// Same 100%, 60% and 30% thresholds as LevelButton; case 3 also relights stars turned
-		// black earlier.
+		// Same 100%, 60% and 30% thresholds as LevelButton; each case lights the stars below its
+		// count and turns the rest black.
 		if(score >= levelGoodScore)
 			setStars(3);
 		else
@@ -71,11 +71,14 @@ public class LevelCompleteScore : MonoBehaviour {
 					break;
 				}
 				case 1:{
+					stars[0].color = Color.white;
 					stars[1].color = Color.black;
 					stars[2].color = Color.black;
 					break;
 				}
 				case 2:{
+					stars[0].color = Color.white;
+					stars[1].color = Color.white;
 					stars[2].color = Color.black;
 					break;
 				}

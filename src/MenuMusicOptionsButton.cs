@@ -10,9 +10,9 @@ public class MenuMusicOptionsButton : MonoBehaviour {
 	void Start () {
 		uiToggle = GetComponent<UIToggle>();
 		if(Global.Instance.GetMusic())
-			uiToggle.Set(true);
-		else
 			uiToggle.Set(false);
+		else
+			uiToggle.Set(true);
 	}
 
 }

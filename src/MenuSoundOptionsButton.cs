@@ -10,9 +10,9 @@ public class MenuSoundOptionsButton : MonoBehaviour {
 	void Start () {
 		uiToggle = GetComponent<UIToggle>();
 		if(Global.Instance.GetSounds())
-			uiToggle.Set(true);
-		else
 			uiToggle.Set(false);
+		else
+			uiToggle.Set(true);
 	}
 
 }

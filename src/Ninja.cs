@@ -76,7 +76,9 @@ public class Ninja : MonoBehaviour
 		catapult			= FindObjectOfType<Catapult>();
 
 		// Every ninja hears every "NinjaCollision" broadcast, its own included, so an OnCollision
-		// override must check whether the sender is itself.
+		// override must check whether the sender is itself. Marked permanent, so it stays through a
+		// scene load until OnDestroy removes it.
+		Messenger.MarkAsPermanent("NinjaCollision");
 		Messenger.AddListener <Ninja, float> ("NinjaCollision", OnCollision);
 
 		// DieEffect and ScoreEffect must be assigned, because their GameObjects and transforms are
@@ -101,6 +103,7 @@ public class Ninja : MonoBehaviour
 		base.StopCoroutine("NinjaDestruct");
 		if (TouchManager.Instance != null && thisTapAction)
 		TouchManager.Instance.TouchesBegan -= HandleTouchesBegan;
+		Messenger.RemoveListener<Ninja, float>("NinjaCollision", OnCollision);
 	}
 	#endregion
 
@@ -309,6 +312,8 @@ public class Ninja : MonoBehaviour
 		Time.timeScale = 1;
 		SpawnEffect(dieEffectTransform, dieEffectGameObject);
 		thisTransform.gameObject.SetActive(false);
+		if (TouchManager.Instance != null && thisTapAction)
+		TouchManager.Instance.TouchesBegan -= HandleTouchesBegan;
 
 		if (Status == NinjaStatus.Shooted || Status == NinjaStatus.InHolder)
 		{

@@ -20,6 +20,7 @@ public class Preloader : MonoBehaviour {
 		// Low priority keeps the loading screen running smoothly while the load happens in the
 		// background.
 		Application.backgroundLoadingPriority = ThreadPriority.Low;
+		Messenger.MarkAsPermanent("LoadLevel");
 		Messenger.AddListener<string>("LoadLevel", StartLoading);
 	}
 	

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Hides the rope once either hinge's connected body has been deactivated. The check runs on every
-/// enemy death and construction destruct broadcast.
+/// Hides the rope once either hinge's connected body has been deactivated, or is the one the enemy
+/// death or construction destruct broadcast is about. The check runs on every such broadcast.
 /// </summary>
 public class Rope : MonoBehaviour
 {
@@ -32,7 +32,7 @@ public class Rope : MonoBehaviour
     print("check");
     // There are two overloads because the two events carry different argument types. Both run the
     // same check.
-    if (!hJ1GO.activeSelf || !hJ2GO.activeSelf)
+    if (!hJ1GO.activeSelf || !hJ2GO.activeSelf || enemy.gameObject == hJ1GO || enemy.gameObject == hJ2GO)
     {
       thisGameObject.SetActive(false);
     }
@@ -41,7 +41,7 @@ public class Rope : MonoBehaviour
   private void Check(Construction constr, int point)
   {
     print("check");
-    if (!hJ1GO.activeSelf || !hJ2GO.activeSelf)
+    if (!hJ1GO.activeSelf || !hJ2GO.activeSelf || constr.gameObject == hJ1GO || constr.gameObject == hJ2GO)
     {
       thisGameObject.SetActive(false);
     }

@@ -32,6 +32,7 @@ public class Trajectory : MonoBehaviour {
   private void OnDestroy()
   {
     StopCoroutine("StartCalculateI");
+    Messenger.RemoveListener<Ninja, float>("NinjaCollision", DrawTrajectory);
   }
 
   private void ClearPoints()

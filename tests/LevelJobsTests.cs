@@ -68,7 +68,7 @@ public class LevelJobsTests : GameTest
 		Assert.Equal(LevelStatus.Paused, levelManager.levelStatus);
 		Assert.Equal(1, paused);
 		buttons.BackButton();
-		Assert.Equal(LevelStatus.InAction, levelManager.levelStatus);
+		Assert.Equal(LevelStatus.Normal, levelManager.levelStatus);
 
 		buttons.RestartButton();
 		Engine.Step();
@@ -86,6 +86,27 @@ public class LevelJobsTests : GameTest
 		buttons.MenuButton();
 		Engine.Step();
 		Assert.Equal("Main menu", Application.loadedLevelName);
+	}
+
+	// After Pause and Back the level still ends: cleared it completes and keeps its score, used up it fails.
+	[Theory]
+	[InlineData(true, "LevelComplete")]
+	[InlineData(false, "LevelFailed")]
+	public void LevelEndsAfterPauseAndBack(bool clear, string end)
+	{
+		LoadLevel();
+		InLeveButtonsControl buttons = Add<InLeveButtonsControl>(new GameObject("Buttons"));
+		Engine.Run(4);
+		string heard = null;
+		Messenger.AddListener("LevelComplete", () => heard = "LevelComplete");
+		Messenger.AddListener("LevelFailed", () => heard = "LevelFailed");
+		buttons.PauseButton();
+		buttons.BackButton();
+		if (clear) foreach (Enemy enemy in Object.FindObjectsOfType<Enemy>()) enemy.Die();
+		else foreach (Ninja ninja in Object.FindObjectsOfType<Ninja>()) ninja.Die();
+		Engine.Run(15);
+		Assert.Equal(end, heard);
+		Assert.Equal(clear ? Find<Score>().score : 0, PlayerPrefs.GetInt(Name));
 	}
 
 	[Fact]
@@ -123,10 +144,10 @@ public class LevelJobsTests : GameTest
 		});
 		Engine.Step();
 
-		// The check runs as an end's death is broadcast, before it is gone, so the next one hides it.
-		GameObject.Find("Enemy1").GetComponent<Enemy>().Die();
-		Assert.True(rope.activeSelf);
+		// Another enemy's death leaves it; the death of an end hides it at once.
 		GameObject.Find("Enemy2").GetComponent<Enemy>().Die();
+		Assert.True(rope.activeSelf);
+		GameObject.Find("Enemy1").GetComponent<Enemy>().Die();
 		Assert.False(rope.activeSelf);
 	}
 

@@ -26,6 +26,13 @@ public class ScreensTests : GameTest
 
 	static void Menu(Action build) { Scene("Main menu", build); }
 
+	// A click on a toggle, as NGUI handles it: the toggle flips, then its handler is called.
+	static void Click(UIToggle toggle, Action<UIToggle> handler)
+	{
+		toggle.value = !toggle.value;
+		handler(toggle);
+	}
+
 	// The example's level with more in it.
 	static void Level(Action build)
 	{
@@ -98,11 +105,9 @@ public class ScreensTests : GameTest
 		};
 		Menu(build);
 		Assert.True(click.enabled);
-		options.setSound(toggle);
+		Click(toggle, options.setSound);
 		Assert.Equal("False", PlayerPrefs.GetString("Sounds"));
 		Assert.False(click.enabled);
-		Menu(build);
-		Assert.False(toggle.value || click.enabled);
 
 		AudioSource ambience = null;
 		Level(() => ambience = Add<InLevelSoundTrigger>(Go("Ambience"), t => t.source = Add<AudioSource>(t.gameObject)).source);
@@ -111,6 +116,13 @@ public class ScreensTests : GameTest
 		ambience.Play();
 		ninja.PlaySound(hit);
 		Assert.False(ambience.enabled || ambience.isPlaying || hit.isPlaying);
+
+		// The next start restores the toggle that saves off; one click turns sounds on.
+		Menu(build);
+		Assert.False(click.enabled);
+		Click(toggle, options.setSound);
+		Assert.Equal("True", PlayerPrefs.GetString("Sounds"));
+		Assert.True(click.enabled);
 	}
 
 	[Fact]
@@ -128,18 +140,21 @@ public class ScreensTests : GameTest
 		};
 		Menu(build);
 		Assert.True(music.isPlaying);
-		options.setMusic(toggle);
+		Click(toggle, options.setMusic);
 		Assert.Equal("False", PlayerPrefs.GetString("Music"));
 		Assert.False(music.isPlaying);
-		Messenger.Broadcast("MusicOnOff", true);
-		Assert.True(music.isPlaying);
-		Menu(build);
-		Assert.False(toggle.value || music.isPlaying);
 
 		LevelMusic level = null;
 		Level(() => level = Add<LevelMusic>(Go("LevelMusic"), m => m.music = Add<AudioSource>(m.gameObject)));
 		Assert.False(level.music.isPlaying);
 		Assert.Null(GameObject.Find("Camera").GetComponent<AudioSource>());
+
+		// The next start restores the toggle that saves off; one click turns the music on.
+		Menu(build);
+		Assert.False(music.isPlaying);
+		Click(toggle, options.setMusic);
+		Assert.Equal("True", PlayerPrefs.GetString("Music"));
+		Assert.True(music.isPlaying);
 	}
 
 	[Fact]
@@ -354,17 +369,21 @@ public class ScreensTests : GameTest
 			preloader = Add<Preloader>(Go("Preloader"), p => p.preloaderScreen = Off(Go("Screen", p.gameObject)));
 			helper = Add<MessengerHelper>(Go("MessengerHelper"));
 		});
-		Engine.RegisterScene("Level2Clan1", () => Add<Global>(Go("Global")));
 		int dropped = 0, kept = 0;
 		Messenger.AddListener("Dropped", () => dropped++);
 		Messenger.MarkAsPermanent("Kept");
 		Messenger.AddListener("Kept", () => kept++);
-		Messenger.Broadcast("LoadLevel", "Level2Clan1");
-		Assert.True(preloader.preloaderScreen.activeSelf);
-		Engine.Step();
-		Assert.Equal("Level2Clan1", Application.loadedLevelName);
-		Engine.Step();
-		Assert.False(preloader.preloaderScreen.activeSelf);
+		// Each load in the run shows the screen, loads the scene and hides the screen.
+		foreach (string level in new[] { "Level2Clan1", "Level3Clan1" })
+		{
+			Engine.RegisterScene(level, () => Add<Global>(Go("Global")));
+			Messenger.Broadcast("LoadLevel", level);
+			Assert.True(preloader.preloaderScreen.activeSelf);
+			Engine.Step();
+			Assert.Equal(level, Application.loadedLevelName);
+			Engine.Step();
+			Assert.False(preloader.preloaderScreen.activeSelf);
+		}
 		Messenger.Broadcast("Dropped");
 		Messenger.Broadcast("Kept");
 		Assert.True(dropped == 0 && kept == 1 && preloader && helper);
@@ -453,6 +472,18 @@ public class ScreensTests : GameTest
 		Assert.Equal("250 (800)", score.scoreText.text);
 		Assert.True(panel.activeSelf);
 		Assert.Equal("800", best.text);
+
+		// The complete menu's stars light up as the total passes 30%, 60% and 100% of the target.
+		PlayerPrefs.SetInt("GoodScoreLevel3Clan1", 1000);
+		LevelCompleteScore complete = null;
+		Scene("Level3Clan1", () => complete = Add<LevelCompleteScore>(Add<UILabel>(Go("CompleteScore")).gameObject, c => c.stars = Stars(c.gameObject)));
+		int[] lit = new int[4];
+		for (int i = 0; i < 4; i++)
+		{
+			Messenger.Broadcast("ScoreChanged", i == 0 ? 100 : 300);
+			lit[i] = Lit(complete.stars);
+		}
+		Assert.Equal(new[] { 0, 1, 2, 3 }, lit);
 	}
 
 	[Fact]

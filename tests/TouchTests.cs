@@ -6,12 +6,6 @@ public class TouchTests : GameTest
 {
 	private Catapult catapult;
 
-	private static Vector2 ScreenPoint(Vector3 world)
-	{
-		Vector3 viewport = Find<tk2dCamera>().GetComponent<Camera>().WorldToViewportPoint(world);
-		return new Vector2(viewport.x * Screen.width, viewport.y * Screen.height);
-	}
-
 	private static void Touch(int finger, Vector2 screen)
 	{
 		Input.SetTouch(finger, screen);

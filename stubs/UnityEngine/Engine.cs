@@ -67,8 +67,8 @@ namespace UnityEngine
 				RunStarts();
 				Broadcast("FixedUpdate");
 				Physics2D.Simulate(Time.deltaTime);
-				RunInvocations();
 				RunCoroutines();
+				RunInvocations();
 				Broadcast("Update");
 				ProcessDestroys();
 				if (pendingLoad != null)
