@@ -5,12 +5,19 @@ using Xunit;
 
 public class TapPowersTests : GameTest
 {
+	// A full pull (3.5) down-left: 22 * 2 / 2.5 = 17.6 at (0.8, 0.6), from (-8.8, -3.6).
+	private const float LobX = -2.8f, LobY = -2.1f;
+	// A flatter full pull: 17.6 at 16 degrees, from (-9.37, -2.46).
+	private const float FlatX = -3.5f, FlatY = -1;
+	// What gravity adds to a velocity in a step.
+	private static readonly Vector2 Fall = Physics2D.gravity * 0.02f;
+
 	private Ninja ninja;
 
 	// The example's level with a first ninja, "Ninja0", of the given type carrying the power (the
 	// one its RequireComponent added, or a new one); the setup builds its prefabs in the scene.
-	// Loads it, waits for Ninja0 in the sling and shoots it as Catapult.Shot does.
-	private T Shoot<T>(Type ninjaType, Vector2 velocity, Action<T> setup = null) where T : NinjaTapAction
+	// Loads it and fires Ninja0 from the sling with the pull.
+	private T Shoot<T>(Type ninjaType, float dx, float dy, Action<T> setup = null) where T : NinjaTapAction
 	{
 		Engine.RegisterScene(ExampleLevel.Name, () =>
 		{
@@ -21,14 +28,7 @@ public class TapPowersTests : GameTest
 			if (setup != null) setup(power);
 		});
 		LoadLevel();
-		Engine.Run(4.5f);
-		Catapult catapult = Find<Catapult>();
-		ninja = catapult.ninja;
-		catapult.status = CatapultStatus.Shot;
-		ninja.thisRigidbody2D.isKinematic = false;
-		ninja.thisRigidbody2D.AddForce(velocity * ninja.thisRigidbody2D.mass, ForceMode2D.Impulse);
-		ninja.Shot();
-		ninja.Status = NinjaStatus.InAir;
+		ninja = Fire(dx, dy);
 		return ninja.GetComponent<T>();
 	}
 
@@ -37,14 +37,11 @@ public class TapPowersTests : GameTest
 		for (int i = 0; i < 200 && ninja.transform.position.x < x; i++) Engine.Step();
 	}
 
-	// A real tap at the world point: the finger goes down for a step; it lifts on the next.
-	private static void Tap(Vector3 world)
-	{
-		Vector3 viewport = Find<tk2dCamera>().GetComponent<Camera>().WorldToViewportPoint(world);
-		Input.SetTouch(0, new Vector2(viewport.x * Screen.width, viewport.y * Screen.height));
-		Engine.Step();
-		Input.LiftTouch(0);
-	}
+	// A tap on the screen a quarter of the way from the ninja to the target, to aim at it.
+	private void TapToward(string target) { Tap(Vector3.Lerp(ninja.transform.position, GameObject.Find(target).transform.position, 0.25f)); }
+
+	// A tap in the screen's middle, for the powers that don't aim.
+	private static void TapScreen() { Tap(Find<tk2dCamera>().transform.position); }
 
 	// A projectile asset on the ninjas' layer, as the powers spawn them at the ninja.
 	private static P Prefab<P>(float mass) where P : Projectile
@@ -79,23 +76,24 @@ public class TapPowersTests : GameTest
 
 	private static bool Gone(string name) { return GameObject.Find(name) == null; }
 
+	// Launched at the angle and speed as the tap's step ended, then a step under gravity.
 	private static void AssertVelocity(float angle, float speed, Vector2 v)
 	{
-		Assert.Equal(speed * Mathf.Cos(angle * Mathf.Deg2Rad), v.x, 3);
-		Assert.Equal(speed * Mathf.Sin(angle * Mathf.Deg2Rad), v.y, 3);
+		Assert.Equal(speed * Mathf.Cos(angle * Mathf.Deg2Rad) + Fall.x, v.x, 3);
+		Assert.Equal(speed * Mathf.Sin(angle * Mathf.Deg2Rad) + Fall.y, v.y, 3);
 	}
 
 	[Fact]
 	public void Job36_KnifeFan()
 	{
 		// KnifeNinja's RequireComponent would put a bare NinjaTapDirectionAction ahead of the knives.
-		NinjaKnifeTapAction knives = Shoot<NinjaKnifeTapAction>(typeof(Ninja), new Vector2(13, 5), k =>
+		NinjaKnifeTapAction knives = Shoot<NinjaKnifeTapAction>(typeof(Ninja), LobX, LobY, k =>
 		{
 			k.projectile = Prefab<KnifeProjectile>(0.2f);
 			k.projectileSpeed = 15;
 		});
 		Engine.Run(0.3f);
-		Tap(GameObject.Find("Stone1").transform.position);
+		TapToward("Enemy2");
 
 		// At the touch -7, -2 and +3 degrees (integer 5 * 3 / 2), twice the speed, all facing the touch.
 		float touch = Get<float>(knives, "touchAngle");
@@ -106,6 +104,7 @@ public class TapPowersTests : GameTest
 			AssertVelocity(touch - 7 + 5 * i, 30, spawned[i].thisRigidBody2D.velocity);
 			Assert.Equal((touch + 360) % 360, spawned[i].transform.rotation.eulerAngles.z, 2);
 		}
+		// The upper two knives take Wood1 and Stone1 under Enemy2; the lowest falls short.
 		Engine.Run(0.5f);
 		Assert.True(Gone("Wood1") && Gone("Stone1"));
 		Assert.Empty(Spawned<KnifeProjectile>());
@@ -115,19 +114,19 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job37_ShurikenFan()
 	{
-		NinjaSurikenTapAction stars = Shoot<NinjaSurikenTapAction>(typeof(SurikenNinja), new Vector2(13, 5), s =>
+		NinjaSurikenTapAction stars = Shoot<NinjaSurikenTapAction>(typeof(SurikenNinja), LobX, LobY, s =>
 		{
 			s.projectile = Prefab<Suriken>(0.2f);
 			s.projectileSpeed = 15;
 		});
 		Engine.Run(0.3f);
-		stars.Action(GameObject.Find("Enemy2").transform.position);
+		TapToward("Enemy2");
 		float touch = Get<float>(stars, "touchAngle");
-		stars.Action(Vector3.zero);
-
 		List<Suriken> spawned = Spawned<Suriken>();
 		Assert.Equal(3, spawned.Count);
 		for (int i = 0; i < 3; i++) AssertVelocity(touch - 15 + 10 * i, 30, spawned[i].thisRigidBody2D.velocity);
+		TapScreen();
+		Assert.Equal(3, Spawned<Suriken>().Count);
 		Engine.Run(0.5f);
 		Assert.True(Gone("Enemy2"));
 	}
@@ -135,15 +134,15 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job38_ShurikenRing()
 	{
-		SurikenAction ring = Shoot<SurikenAction>(typeof(Ninja), new Vector2(10, 8), s => s.projectile = Prefab<Suriken>(0.2f));
-		FlyTo(4);
-		ring.Action(Vector3.zero);
-		ring.Action(Vector3.zero);
-
+		Shoot<SurikenAction>(typeof(Ninja), LobX, LobY, s => s.projectile = Prefab<Suriken>(0.2f));
+		FlyTo(3);
+		TapScreen();
 		List<Suriken> spawned = Spawned<Suriken>();
 		Assert.Equal(10, spawned.Count);
 		for (int i = 0; i < 10; i++) AssertVelocity(36 * i, 41, spawned[i].thisRigidBody2D.velocity);
-		// The star at 324 degrees meets Enemy2, 5 away down the line, long before the ninja could.
+		TapScreen();
+		Assert.Equal(10, Spawned<Suriken>().Count);
+		// The star at 324 degrees meets Enemy2, about 6 away down the line; the ninja passes high above.
 		Engine.Run(0.2f);
 		Assert.True(Gone("Enemy2"));
 	}
@@ -151,16 +150,17 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job39_Dive()
 	{
-		NinjaBombTapDirectionAction dive = Shoot<NinjaBombTapDirectionAction>(typeof(Ninja), new Vector2(10, 8), d =>
+		Shoot<NinjaBombTapDirectionAction>(typeof(Ninja), LobX, LobY, d =>
 		{
-			// The ninja is its own projectile; it waits kinematic, touching nothing before the shot.
+			// The ninja is its own projectile, which hides itself 0.2 s after any contact: it waits
+			// kinematic, touching nothing, until the sling's shot clears the flag.
 			d.projectile = d.gameObject.AddComponent<Projectile>();
 			d.GetComponent<Rigidbody2D>().isKinematic = true;
 			d.force = 10;
 		});
 		FlyTo(9.5f);
-		dive.Action(Vector3.zero);
-		Assert.Equal(new Vector2(0, -20), ninja.thisRigidbody2D.velocity);
+		TapScreen();
+		Assert.Equal(new Vector2(0, -20) + Fall, ninja.thisRigidbody2D.velocity);
 
 		// Straight down onto Enemy1 at 20 m/s; the projectile hides the ninja 0.2 s after.
 		Engine.Run(0.5f);
@@ -171,15 +171,15 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job40_Drop()
 	{
-		ProjectileDown drop = Shoot<ProjectileDown>(typeof(BombNinja), new Vector2(10, 8), d => d.projectile = BombPrefab());
+		Shoot<ProjectileDown>(typeof(BombNinja), LobX, LobY, d => d.projectile = BombPrefab());
 		bool shaken = false;
 		Messenger.AddListener("CameraShake", () => shaken = true);
 		FlyTo(9.5f);
-		drop.Action(Vector3.zero);
-		drop.Action(Vector3.zero);
-
+		TapScreen();
 		Bomb bomb = Assert.Single(Spawned<Bomb>());
-		Assert.Equal(new Vector2(0, -10), bomb.thisRigidBody2D.velocity);
+		Assert.Equal(new Vector2(0, -10) + Fall, bomb.thisRigidBody2D.velocity);
+		TapScreen();
+		Assert.Single(Spawned<Bomb>());
 		Engine.Run(0.5f);
 		// It bursts on Enemy1: everything within 1.5 goes, Enemy2 on the stone is out of reach.
 		Assert.True(shaken && !bomb.gameObject.activeSelf && GameObject.Find("Boom(Clone)") != null);
@@ -190,11 +190,10 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job41_Thunder()
 	{
-		NinjaThunderTapAction thunder = Shoot<NinjaThunderTapAction>(typeof(ThunderNinja), new Vector2(13, 5), t => t.thunderSplash = Child(t, "Splash"));
+		NinjaThunderTapAction thunder = Shoot<NinjaThunderTapAction>(typeof(ThunderNinja), FlatX, FlatY, t => t.thunderSplash = Child(t, "Splash"));
 		FlyTo(6);
-		thunder.Action(Vector3.zero);
+		TapScreen();
 		Assert.True(thunder.thunderSplash.activeSelf);
-		Engine.Step();
 		// Constructions within 3 go; the enemies and Wood2 stay.
 		Assert.True(Gone("Stone1") && Gone("Wood1"));
 		Assert.False(Gone("Wood2") || Gone("Enemy1") || Gone("Enemy2"));
@@ -211,7 +210,7 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job42_WaterPush()
 	{
-		NinjaWaterTapAction water = Shoot<NinjaWaterTapAction>(typeof(WaterNinja), new Vector2(13, 5), w =>
+		Shoot<NinjaWaterTapAction>(typeof(WaterNinja), FlatX, FlatY, w =>
 		{
 			w.effect = Engine.MakePrefab(new GameObject("Wave"));
 			w.lineLength = 5;
@@ -219,7 +218,7 @@ public class TapPowersTests : GameTest
 			w.force = 2;
 		});
 		FlyTo(5);
-		water.Action(Vector3.zero);
+		TapScreen();
 		Transform wave = GameObject.Find("Wave(Clone)").transform;
 
 		// From 0.3 scaled seconds on, every 0.1 the bodies within 3 of the ray's hit (the ray starts
@@ -232,17 +231,17 @@ public class TapPowersTests : GameTest
 		Assert.Equal(1, Time.timeScale);
 	}
 
-	// Taps the field power at x = 4 and checks its first pulse, 0.1 scaled seconds on, on Enemy2:
-	// fieldForce / distance along the line to the ninja (pull) or away (push), then the time scale.
-	private void Field(NinjaTapAction power, float sign)
+	// Taps the field power at x = 4 and checks its first pulse on Enemy2, ten steps (0.1 scaled
+	// seconds) from the tap's first: fieldForce / distance along the line to the ninja (pull) or
+	// away (push); then the time scale.
+	private void Field(float sign)
 	{
 		FlyTo(4);
-		power.Action(Vector3.zero);
+		TapScreen();
 		Assert.Equal(0.5f, Time.timeScale);
-		Engine.Step(10);
+		Engine.Step(9);
 		Vector2 away = GameObject.Find("Enemy2").transform.position - ninja.transform.position;
-		Vector2 v = GameObject.Find("Enemy2").GetComponent<Rigidbody2D>().velocity;
-		AssertVelocity(Angle(away * sign), 2 / away.magnitude, v);
+		Assert.Equal(away.normalized * sign * 2 / away.magnitude, GameObject.Find("Enemy2").GetComponent<Rigidbody2D>().velocity);
 		Engine.Step(88);
 		Assert.Equal(0.5f, Time.timeScale);
 		Engine.Step(4);
@@ -252,45 +251,49 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job43_Magnet()
 	{
-		Field(Shoot<NinjaMagnetTapAction>(typeof(Ninja), new Vector2(13, 5), m =>
+		Shoot<NinjaMagnetTapAction>(typeof(Ninja), FlatX, FlatY, m =>
 		{
 			m.effect = Child(m, "Field");
 			m.effectTime = 1;
 			m.fieldRadius = 5;
 			m.fieldForce = 2;
-		}), -1);
+		});
+		Field(-1);
 	}
 
 	[Fact]
 	public void Job44_RadioWave()
 	{
-		Field(Shoot<NinjaRadioWaveTapAction>(typeof(Ninja), new Vector2(13, 5), m =>
+		Shoot<NinjaRadioWaveTapAction>(typeof(Ninja), FlatX, FlatY, m =>
 		{
 			m.effect = Child(m, "Field");
 			m.effectTime = 1;
 			m.fieldRadius = 5;
 			m.fieldForce = 2;
-		}), 1);
+		});
+		Field(1);
 	}
 
 	[Fact]
 	public void Job45_Tornado()
 	{
-		NinjaEarthTapAction tornado = Shoot<NinjaEarthTapAction>(typeof(EarthNinja), new Vector2(10, 8), t =>
+		NinjaEarthTapAction tornado = Shoot<NinjaEarthTapAction>(typeof(EarthNinja), LobX, LobY, t =>
 		{
 			t.tornadoEffect = Child(t, "Tornado").transform;
 			t.tornadoForce = 100;
 		});
 		FlyTo(8);
-		float x = ninja.transform.position.x;
-		tornado.Action(Vector3.zero);
+		// The tap acts after the next step's move.
+		float x = ninja.transform.position.x + ninja.thisRigidbody2D.velocity.x * 0.02f;
+		TapScreen();
 		// Left behind on the ground under the ninja (1 above the ground's top), then sways 2.5 right.
 		Assert.True(tornado.tornadoEffect.gameObject.activeSelf && tornado.tornadoEffect.parent == null);
-		Assert.Equal(new Vector3(x, -3, 0), tornado.tornadoEffect.position);
+		Assert.Equal(x, tornado.tornadoEffect.position.x, 3);
+		Assert.Equal(-3, tornado.tornadoEffect.position.y, 3);
 
 		// Stone1 (mass 2, Enemy2 on it) rises under 100 up against its weight; sideways -50 or 0.
 		float top = -2.5f;
-		for (int i = 0; i < 75; i++)
+		for (int i = 0; i < 74; i++)
 		{
 			Engine.Step();
 			top = Mathf.Max(top, GameObject.Find("Stone1").transform.position.y);
@@ -303,25 +306,28 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job46_Speed()
 	{
-		NinjaSpeedTapAction speed = Shoot<NinjaSpeedTapAction>(typeof(Ninja), new Vector2(13, 5));
+		Shoot<NinjaSpeedTapAction>(typeof(Ninja), LobX, LobY);
 		Engine.Run(0.3f);
-		Vector2 v = ninja.thisRigidbody2D.velocity;
-		speed.Action(Vector3.zero);
-		speed.Action(Vector3.zero);
-		Assert.Equal(v * 1.5f, ninja.thisRigidbody2D.velocity);
+		float vy = ninja.thisRigidbody2D.velocity.y + Fall.y;
+		TapScreen();
+		TapScreen();
+		// The sling's 14.08 across and the rise at the tap, times 1.5 once; then three steps' fall.
+		Assert.Equal(1.5f * 14.08f, ninja.thisRigidbody2D.velocity.x, 3);
+		Assert.Equal(1.5f * vy + 3 * Fall.y, ninja.thisRigidbody2D.velocity.y, 3);
 		Assert.Equal(3, ninja.Damage);
 	}
 
 	[Fact]
 	public void Job47_SplitInThree()
 	{
-		NinjaTrippleTapAction split = Shoot<NinjaTrippleTapAction>(typeof(Ninja), new Vector2(13, 5));
+		Shoot<NinjaTrippleTapAction>(typeof(Ninja), LobX, LobY);
 		List<string> dead = new List<string>();
 		Messenger.AddListener<Ninja, int>("Ninja die", (n, p) => dead.Add(n.name));
 		Engine.Run(0.3f);
-		Vector2 v = ninja.thisRigidbody2D.velocity;
-		split.Action(Vector3.zero);
+		Vector2 v = ninja.thisRigidbody2D.velocity + 2 * Fall;
+		TapScreen();
 
+		// The original flies on untouched; the copies start at its velocity, 2 down and 2 up.
 		Ninja[] copies = Array.FindAll(UnityEngine.Object.FindObjectsOfType<Ninja>(), n => n.name == "Ninja0(Clone)");
 		Assert.Equal(2, copies.Length);
 		Assert.Equal(v, ninja.thisRigidbody2D.velocity);
@@ -339,12 +345,12 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job48_ThreeBombs()
 	{
-		NinjaTrippleBombTapAction bombs = Shoot<NinjaTrippleBombTapAction>(typeof(Ninja), new Vector2(13, 5), b => b.projectile = BombPrefab());
+		Shoot<NinjaTrippleBombTapAction>(typeof(Ninja), FlatX, FlatY, b => b.projectile = BombPrefab());
 		bool shaken = false;
 		Messenger.AddListener("CameraShake", () => shaken = true);
 		Engine.Run(0.3f);
-		Vector2 v = ninja.thisRigidbody2D.velocity;
-		bombs.Action(Vector3.zero);
+		TapScreen();
+		Vector2 v = ninja.thisRigidbody2D.velocity - Fall;
 
 		// The ninja's velocity turned -4, -2 and 0 degrees and scaled by 1, 1.05 and 1.1.
 		List<Bomb> spawned = Spawned<Bomb>();
@@ -358,7 +364,7 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job49_TapThroughNinjaTapManager()
 	{
-		SurikenAction ring = Shoot<SurikenAction>(typeof(Ninja), new Vector2(13, 5), s =>
+		SurikenAction ring = Shoot<SurikenAction>(typeof(Ninja), LobX, LobY, s =>
 		{
 			s.projectile = Prefab<Suriken>(0.2f);
 			s.actionCount = 2;
@@ -366,8 +372,33 @@ public class TapPowersTests : GameTest
 		});
 		Engine.Run(0.3f);
 		// The manager and the ninja's own handler both hear the one tap: a ring each.
-		Tap(Vector3.zero);
+		TapScreen();
 		Assert.Equal(20, Spawned<Suriken>().Count);
 		Assert.Equal(0, ring.actionCount);
+	}
+
+	// Ninja.Die leaves a landed ninja at Landing; before the mend its TouchesBegan handler stayed,
+	// so the touch that starts the next pull ran the dead ninja's unused power.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void DeadNinjasPowerSitsOutTheNextPull(bool thunder)
+	{
+		// It comes to rest at (6.3, -3.7), within 3 of Wood1 and Stone1, and dies there untapped.
+		NinjaTapAction power = thunder
+			? Shoot<NinjaThunderTapAction>(typeof(ThunderNinja), -1.25f, -2, t => t.thunderSplash = Child(t, "Splash"))
+			: (NinjaTapAction)Shoot<NinjaKnifeTapAction>(typeof(Ninja), -1.25f, -2, k =>
+			{
+				k.projectile = Prefab<KnifeProjectile>(0.2f);
+				k.projectileSpeed = 15;
+			});
+		Ninja dead = ninja;
+		Fire(LobX, LobY);
+		Assert.False(dead.gameObject.activeSelf);
+		Assert.Equal(NinjaStatus.Landing, dead.Status);
+		Assert.Empty(Spawned<KnifeProjectile>());
+		Assert.False(Gone("Wood1") || Gone("Stone1"));
+		Assert.False(thunder && ((NinjaThunderTapAction)power).thunderSplash.activeSelf);
+		Assert.Equal(1, Time.timeScale);
 	}
 }
