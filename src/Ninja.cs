@@ -79,6 +79,8 @@ public class Ninja : MonoBehaviour
 		// override must check whether the sender is itself. Marked permanent, so it stays through a
 		// scene load until OnDestroy removes it.
 		Messenger.MarkAsPermanent("NinjaCollision");
+		// XNinja.Start calls Awake again: the listener is added once all the same.
+		Messenger.RemoveListener <Ninja, float> ("NinjaCollision", OnCollision);
 		Messenger.AddListener <Ninja, float> ("NinjaCollision", OnCollision);
 
 		// DieEffect and ScoreEffect must be assigned, because their GameObjects and transforms are

@@ -42,27 +42,19 @@ public class ImpactPowersTests : GameTest
 
 	private static int Points { get { return Find<Score>().score; } }
 
-	// Loads the level, waits for Ninja0 in the sling and shoots it.
-	private static Ninja Shoot(float vx, float vy)
+	// Loads the level and fires Ninja0 with the pull (see Land).
+	private static Ninja Shoot(float dx, float dy)
 	{
 		LoadLevel();
-		Engine.Run(4.5f);
-		return Launch(vx, vy);
+		return Land(dx, dy);
 	}
 
-	// Shoots the loaded ninja at the velocity as Catapult.Shot does (through the catapult's ninja,
-	// which a power may swap), then steps to its first contact.
-	private static Ninja Launch(float vx, float vy)
+	// Fires the loaded ninja and steps to the first contact of the catapult's ninja (a power may
+	// swap it on the shot).
+	private static Ninja Land(float dx, float dy)
 	{
-		Catapult catapult = Find<Catapult>();
-		Vector2 impulse = new Vector2(vx, vy) * catapult.ninja.thisRigidbody2D.mass;
-		catapult.status = CatapultStatus.Shot;
-		catapult.ninja.throwSpeed = impulse.magnitude;
-		catapult.ninja.thisRigidbody2D.isKinematic = false;
-		catapult.ninja.thisRigidbody2D.AddForce(impulse, ForceMode2D.Impulse);
-		catapult.ninja.Shot();
-		catapult.ninja.Status = NinjaStatus.InAir;
-		Ninja ninja = catapult.ninja;
+		Fire(dx, dy);
+		Ninja ninja = Find<Catapult>().ninja;
 		for (int i = 0; i < 200 && ninja.Status == NinjaStatus.InAir; i++) Engine.Step();
 		return ninja;
 	}
@@ -71,7 +63,7 @@ public class ImpactPowersTests : GameTest
 	public void Job50_Chaki()
 	{
 		Level(typeof(ChakiNinja));
-		Shoot(13, 3);
+		Shoot(-2.75f, -1);
 
 		// Wood1 (health 4) is hit first: 1 from the impact, then half or all of its health.
 		Assert.True(!Alive("Wood1") || Of<Wood>("Wood1").currentHealth == 1);
@@ -82,7 +74,7 @@ public class ImpactPowersTests : GameTest
 	{
 		Enemy enemy = null;
 		Level(typeof(FastNinja), n => { enemy = GameObject.Find("Enemy2").GetComponent<Enemy>(); enemy.health = 10; });
-		Ninja ninja = Shoot(13, 5);
+		Ninja ninja = Shoot(-2.5f, -0.25f);
 
 		// A tough enemy takes 2 from the impact and dies outright all the same.
 		Assert.Equal(1, ninja.thisRigidbody2D.mass);
@@ -96,8 +88,8 @@ public class ImpactPowersTests : GameTest
 	public void Job52_Fat()
 	{
 		Level(typeof(FatNinja), n => { ((FatNinja)n).mass = 5; ExampleLevel.BuildEnemy("Enemy0", 1.6f, -3.6f); });
-		Ninja ninja = Shoot(6, 3);
-		Engine.Run(0.4f);
+		Ninja ninja = Shoot(-3.25f, -0.75f);
+		Engine.Run(1.1f);
 
 		// Landed, it slides into Enemy0 at 2 m/s: mass 5 makes it a double blow (2.5 would not).
 		Assert.Equal(5, ninja.thisRigidbody2D.mass);
@@ -109,7 +101,7 @@ public class ImpactPowersTests : GameTest
 	private static void Crash(Type type, Action<Ninja> setup = null)
 	{
 		Level(type, setup);
-		Shoot(13, 5);
+		Shoot(-2.5f, -1.5f);
 		Engine.Run(1.5f);
 	}
 
@@ -147,7 +139,7 @@ public class ImpactPowersTests : GameTest
 	{
 		Enemy enemy = null;
 		Level(typeof(SwordNinja), n => { enemy = GameObject.Find("Enemy2").GetComponent<Enemy>(); enemy.health = 10; });
-		Shoot(13, 5);
+		Shoot(-2.5f, -1.5f);
 		Engine.Step();
 
 		// 2 from the impact, then one more than its full health.
@@ -160,7 +152,7 @@ public class ImpactPowersTests : GameTest
 	{
 		GameObject virus = null;
 		Level(typeof(VirusNinja), n => ((VirusNinja)n).virusEffect = virus = Part("Virus", n));
-		Shoot(11, 7);
+		Shoot(-2, -2);
 
 		// It lands on Wood2, within 4 of both enemies; they die a second later.
 		Assert.True(virus.activeSelf);
@@ -176,7 +168,7 @@ public class ImpactPowersTests : GameTest
 	{
 		GameObject wave = null;
 		Level(typeof(RadioWaveNinja), n => ((RadioWaveNinja)n).effect = wave = Part("Wave", n));
-		Ninja ninja = Shoot(13, 2);
+		Ninja ninja = Shoot(-3.25f, -0.5f);
 
 		// Landing at x 5.7: time slows to 0.4 (0.008 s a step) and the wood within 3 breaks.
 		Assert.True(wave.activeSelf);
@@ -194,35 +186,53 @@ public class ImpactPowersTests : GameTest
 	public void Job59_Jumper()
 	{
 		Level(typeof(JumperNinja));
-		JumperNinja ninja = (JumperNinja)Shoot(6, 3);
+		JumperNinja ninja = (JumperNinja)Shoot(-1.5f, 0);
 
-		// Each landing stops it and throws it up again, weaker each time: 15 / 2.5 first.
+		// It lands at x -2.5. Each landing stops it and throws it up again, weaker each time: 15 / 2.5
+		// first.
+		Assert.Equal(-2.5f, ninja.transform.position.x, 1);
 		Assert.Equal(new Vector2(0.2f, 6), ninja.thisRigidbody2D.velocity);
 		Assert.Equal(4, ninja.jumps);
 		Engine.Run(6);
 		Assert.Equal(0, ninja.jumps);
 	}
 
+	// A ninja that counts the "NinjaCollision" broadcasts it hears.
+	private class Listener : Ninja
+	{
+		public int heard;
+		public Vector2 at;
+		public override void OnCollision(Ninja n, float speed) { heard++; at = n.transform.position; }
+	}
+
 	[Fact]
 	public void Job60_Hameleon()
 	{
-		Level(typeof(HameleonNinja), n => n.dontDestroy = true);
-		Ninja ninja = Shoot(13, 5);
-		Catapult catapult = Find<Catapult>();
+		Level(typeof(HameleonNinja), n => { n.dontDestroy = true; ExampleLevel.BuildNinja("Ninja4", -11, typeof(Listener)); });
+		Engine.RegisterScene("Main menu", () => new GameObject("Helper").AddComponent<MessengerHelper>());
+		LoadLevel();
+		Listener gone = Of<Listener>("Ninja4");
+		foreach (string scene in new[] { "Main menu", ExampleLevel.Name }) { Application.LoadLevel(scene); Engine.Step(); }
 
-		// It stops dead on Enemy2 (and again on Stone1); the sling is loaded a second later.
+		// In the level entered from the menu (whose MessengerHelper cleans the Messenger up on
+		// loads), it lands on bare ground and stops dead; the sling is freed, then loaded 1 s later.
+		Ninja ninja = Land(-1.5f, 0);
 		Assert.Equal(Vector2.zero, ninja.thisRigidbody2D.velocity);
+		string said = "";
+		Messenger.AddListener("CatapultFree", () => said += "Free ");
+		Messenger.AddListener("CatapultCharge", () => said += "Charge");
 		Engine.Run(1.1f);
-		Assert.Equal("Ninja1", catapult.ninja.name);
+		Assert.Equal("Free Charge", said);
+		Assert.Equal("Ninja1", Find<Catapult>().ninja.name);
 
-		// When Ninja1 lands (on Wood1, below it), it moves to Ninja1's height in 1 s, then flies at
-		// it at Ninja1's throw speed.
-		Vector2 at = Vector2.zero, way = Vector2.zero;
-		Messenger.AddListener<Ninja, float>("NinjaCollision", (n, v) => { at = n.transform.position; way = (at - (Vector2)ninja.transform.position).normalized; });
-		Engine.Run(0.5f);
-		Ninja next = Launch(13, 3);
+		// Ninja4 hears each landing once, the first level's Ninja4 none. When Ninja1 lands (on
+		// Enemy2), it moves to Ninja1's height in 1 s, then flies at it at Ninja1's throw speed.
+		Ninja next = Land(-2.5f, -1.5f);
+		Listener heard = Of<Listener>("Ninja4");
+		Assert.True(gone.heard == 0 && heard.heard == 2);
+		Vector2 way = (heard.at - (Vector2)ninja.transform.position).normalized;
 		Engine.Run(1);
-		Assert.Equal(at.y, ninja.transform.position.y, 3);
+		Assert.Equal(heard.at.y, ninja.transform.position.y, 3);
 		Assert.Equal(way * next.throwSpeed, ninja.thisRigidbody2D.velocity);
 	}
 
@@ -230,7 +240,7 @@ public class ImpactPowersTests : GameTest
 	public void Job61_XNinja()
 	{
 		Level(typeof(XNinja), n => n.type = NinjaType.XNinja);
-		Ninja copy = Shoot(13, 5);
+		Ninja copy = Shoot(-2.5f, -1.5f);
 		Engine.Step();
 
 		// A hidden copy of a plain ninja takes its place on launch and flies its shot.
@@ -251,7 +261,7 @@ public class ImpactPowersTests : GameTest
 			ice.radius = 2;
 			ice.IceTriangle = IcePrefab();
 		});
-		Shoot(13, 5);
+		Shoot(-2.5f, -1.5f);
 
 		// On Enemy2: Stone1 and Wood1 below it turn to ice, Wood2 out of reach stays.
 		Assert.False(Alive("Stone1") || Alive("Wood1"));
@@ -265,7 +275,7 @@ public class ImpactPowersTests : GameTest
 	public void Job63_Invisible()
 	{
 		Level(typeof(Ninja), n => n.gameObject.AddComponent<NinjaInvisibleAction>());
-		Ninja ninja = Shoot(13, 3);
+		Ninja ninja = Shoot(-2.75f, -1);
 		Construction wood = Of<Wood>("Wood1");
 
 		// Wood1, hit first, fades, is scored once and stops colliding (but with the ground).
@@ -285,7 +295,7 @@ public class ImpactPowersTests : GameTest
 		Level(typeof(Ninja), n => { NinjaKamikadzeAction k = n.gameObject.AddComponent<NinjaKamikadzeAction>(); k.explosionRadius = 3; k.force = 10; });
 		bool shaken = false;
 		Messenger.AddListener("CameraShake", () => shaken = true);
-		Ninja ninja = Shoot(13, 5);
+		Ninja ninja = Shoot(-2.5f, -1.5f);
 
 		// It blows up on Enemy2: all within 3 go 0.1 s later, Wood2 further off stays.
 		Assert.True(shaken);
@@ -306,7 +316,7 @@ public class ImpactPowersTests : GameTest
 			n.gameObject.AddComponent<NinjaChangelingAction>();
 			GameObject.Find("Wood1").tag = "Construction";
 		});
-		Ninja ninja = Shoot(13, 3);
+		Ninja ninja = Shoot(-2.75f, -1);
 
 		// It turns into a copy of Wood1, the piece it hit, and frees the sling for the next.
 		Assert.False(ninja.gameObject.activeSelf);
@@ -321,7 +331,7 @@ public class ImpactPowersTests : GameTest
 	public void Job66_MagnetWave()
 	{
 		Level(typeof(Ninja), n => n.gameObject.AddComponent<MagneteWave>());
-		Ninja ninja = Shoot(13, 5);
+		Ninja ninja = Shoot(-2.5f, -1.5f);
 
 		// On Enemy2 it pulls the blocks within 3 (not enemies) and halves the time scale.
 		Assert.Equal(0.5f, Time.timeScale);
@@ -335,17 +345,15 @@ public class ImpactPowersTests : GameTest
 	[Fact]
 	public void Job67_IdleHops()
 	{
-		Level(typeof(Ninja), n =>
-		{
-			GameObject.Find("Ninja2").AddComponent<NinjaRandomJump>();
-			Ninja landed = GameObject.Find("Ninja3").GetComponent<Ninja>();
-			landed.gameObject.AddComponent<NinjaRandomJump>();
-			landed.Status = NinjaStatus.Landing;
-		});
-		LoadLevel();
-		Ninja waiting = Of<Ninja>("Ninja2"), landed = Of<Ninja>("Ninja3");
+		Level(typeof(Ninja), n => { n.dontDestroy = true; GameObject.Find("Ninja2").AddComponent<NinjaRandomJump>(); });
+		Ninja landed = Shoot(-1.5f, 0), waiting = Of<Ninja>("Ninja2");
+
+		// Once Ninja0 has landed, it is given hops too. Ninja2's hops start on whole seconds from
+		// its Start and last under 1 s, so at 14 s it is down.
+		Engine.Run(2);
+		landed.gameObject.AddComponent<NinjaRandomJump>();
 		float hop = 0, other = 0;
-		for (int i = 0; i < 350; i++)
+		while (Time.time < 13.99f)
 		{
 			Engine.Step();
 			hop = Mathf.Max(hop, waiting.thisRigidbody2D.velocity.y);
