@@ -150,14 +150,10 @@ public class TapPowersTests : GameTest
 	[Fact]
 	public void Job39_Dive()
 	{
-		Shoot<NinjaBombTapDirectionAction>(typeof(Ninja), LobX, LobY, d =>
-		{
-			// The ninja is its own projectile, which hides itself 0.2 s after any contact: it waits
-			// kinematic, touching nothing, until the sling's shot clears the flag.
-			d.projectile = d.gameObject.AddComponent<Projectile>();
-			d.GetComponent<Rigidbody2D>().isKinematic = true;
-			d.force = 10;
-		});
+		NinjaBombTapDirectionAction dive = Shoot<NinjaBombTapDirectionAction>(typeof(Ninja), LobX, LobY, d => d.force = 10);
+		// The ninja is its own projectile, which hides itself 0.2 s after any contact: it is made one
+		// in flight, as the ground it waited on would have hidden it.
+		dive.projectile = ninja.gameObject.AddComponent<Projectile>();
 		FlyTo(9.5f);
 		TapScreen();
 		Assert.Equal(new Vector2(0, -20) + Fall, ninja.thisRigidbody2D.velocity);
