@@ -35,7 +35,7 @@ public class Bomb : Projectile
 	private void Boom()
 	{
 		GameObject boomEff = (GameObject)Instantiate(boomEffect, thisTransform.position, 
-		                                             new Quaternion(0, 0, 0, 0));
+		                                             Quaternion.identity);
 		boomEff.SetActive(true);
 		
 		Explosion.CircleExplosion(thisTransform.position, explosionRadius, force);

@@ -83,6 +83,7 @@ public class CameraManager : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
+        Messenger.RemoveListener("CatapultShot", CatapultShot);
         if (TouchManager.Instance != null)
         {
             TouchManager.Instance.TouchesBegan -= HandleTouchesBegan;
@@ -99,7 +100,7 @@ public class CameraManager : MonoBehaviour
     /// <param name="e">TouchScript.TouchEventArgs parameter.</param>
     private void HandleTouchesCancelled(object sender, TouchEventArgs e)
     {
-        if ((catapult.status != CatapultStatus.Strained) || (catapult.status != CatapultStatus.Shot))
+        if ((catapult.status != CatapultStatus.Strained) && (catapult.status != CatapultStatus.Shot))
         {
             moveCamera.canMove = true;
         }
@@ -261,7 +262,7 @@ public class CameraManager : MonoBehaviour
     /// </summary>
     protected void DefaultRotation()
     {
-        gameObject.transform.rotation = new Quaternion(0, 0, 0, 0);
+        gameObject.transform.rotation = Quaternion.identity;
     }
 
     /// <summary>

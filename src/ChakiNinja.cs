@@ -17,8 +17,8 @@ public class ChakiNinja : Ninja
 			
 			if (speed >= 4 && construction != null)
 			{
-				randDamage[0] = construction.health / 2;
-				randDamage[1] = construction.health;
+				randDamage[0] = construction.currentHealth / 2;
+				randDamage[1] = construction.currentHealth;
 				construction.hit(randDamage[Random.Range(0, 2)]);
 			}
 		}

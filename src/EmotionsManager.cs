@@ -125,14 +125,14 @@ public class EmotionsManager : MonoBehaviour
 			break;
 		}
 		if (emotion.eyes != null) {
-			// Upper bound is exclusive for ints, so the index runs from 0 to Length - 2.
-			int eyestype = Random.Range (0, emotion.eyes.Length - 1);
+			// Upper bound is exclusive for ints, so the index runs from 0 to Length - 1.
+			int eyestype = Random.Range (0, emotion.eyes.Length);
 			eyes.SetEyes (emotion.eyes [eyestype]);
 			emotion.currentEyes = emotion.eyes [eyestype];
 		}
 		
 		if (emotion.mouth != null) {
-			int mouthtype = Random.Range (0, emotion.mouth.Length - 1);
+			int mouthtype = Random.Range (0, emotion.mouth.Length);
 			mouth.SetMouth (emotion.mouth [mouthtype]);
 			emotion.currentMouth = emotion.mouth [mouthtype];
 		}

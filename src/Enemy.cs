@@ -50,7 +50,8 @@ public class Enemy : MonoBehaviour
     currentHealth = health;
 
     // A random placeholder hides itself and spawns one prefab from EnemyPool in its place. The
-    // copy gets random = false so it does not spawn again.
+    // copy is made under the hidden placeholder, so its Awake waits until it gets random = false
+    // and is moved out; it does not spawn again.
     if (random)
     {
       //get component realization
@@ -61,7 +62,7 @@ public class Enemy : MonoBehaviour
       // The int overload of Random.Range excludes the upper bound, so the index stays inside the
       // pool. An empty pool fails here.
       var _go = (Enemy) Instantiate(enemyPool.pool[UnityEngine.Random.Range(0, enemyPool.pool.Length)],
-                                          thisTransform.position, thisTransform.rotation);
+                                          thisTransform.position, thisTransform.rotation, thisTransform);
       _go.random = false;
       _go.transform.SetParent(thisTransform.parent);
       _go.gameObject.SetActive(true);

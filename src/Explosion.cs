@@ -40,7 +40,7 @@ public class Explosion
 
   public static void CircleForce(Vector2 position, float Radius, float Force, LayerMask mask)
   {
-    var colliders = Physics2D.OverlapCircleAll(position, Radius, ~1<<mask);
+    var colliders = Physics2D.OverlapCircleAll(position, Radius, mask);
     var k = colliders.Length;
     for (int i = 0; i < k; i++)
     {

@@ -92,8 +92,8 @@ public class GuiNinjaEmotions : MonoBehaviour {
 	/// </summary>
 	public void SetEmotion()
 	{
-		SwitchMouth( mouth[Random.Range(0, mouth.Length-1)]);
-		SwitchEyes(eyes[Random.Range(0, eyes.Length-1)]);
+		SwitchMouth( mouth[Random.Range(0, mouth.Length)]);
+		SwitchEyes(eyes[Random.Range(0, eyes.Length)]);
 	}
 	
 	

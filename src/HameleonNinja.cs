@@ -73,8 +73,8 @@ public class HameleonNinja : Ninja
 		if (n != this && Status == NinjaStatus.Landing)
 		{
 			actionSpeed = _speed;
-			// The unit vector from this ninja toward the other one.
-			actionDirection = -(new Vector2(thisTransform.position.x, transform.position.y) - new Vector2(n.thisTransform.position.x, n.thisTransform.position.y)).normalized;
+			// The unit vector from this ninja, once slid to the other one's height, toward it.
+			actionDirection = -(new Vector2(thisTransform.position.x, n.thisTransform.position.y) - new Vector2(n.thisTransform.position.x, n.thisTransform.position.y)).normalized;
 
 			iTween.MoveTo (thisTransform.gameObject, iTween.Hash ("y", n.thisTransform.position.y, "time", 1f, "easetype", iTween.EaseType.linear, "onComplete", "itweenComplete"));
 		}

@@ -12,16 +12,15 @@ public class HelpMessage : MonoBehaviour {
 	
 	// Use this for initialization
 	void Start () {
-		// Cached in Start, so ShowMessage and HideMessage must not be called before Start has run.
 		thisGameObject = this.gameObject;
 	}
 	
 	public void ShowMessage()
 	{
-		thisGameObject.SetActive(true);
+		gameObject.SetActive(true);
 	}
 	
 	public void HideMessage(){
-		thisGameObject.SetActive(false);
+		gameObject.SetActive(false);
 	}
 }

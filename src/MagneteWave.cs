@@ -16,7 +16,7 @@ public class MagneteWave : NinjaCollisionAction {
 		Rigidbody2D ninja = col.gameObject.GetComponent<Rigidbody2D>();
 		
 		if(ninja!=null){
-    		Explosion.CircleExplosionReverse( gameObject.GetComponent<Rigidbody2D>().position, 3f, 10f, -2 << (LayerMask.NameToLayer("Ninja") | LayerMask.NameToLayer("Enemy")));
+    		Explosion.CircleExplosionReverse( gameObject.GetComponent<Rigidbody2D>().position, 3f, 10f, ~(1 << LayerMask.NameToLayer("Ninja") | 1 << LayerMask.NameToLayer("Enemy")));
 			// Invoke uses scaled time, so at scale 0.5 the reset happens after about 2 real
 			// seconds.
 			Time.timeScale = 0.5f;

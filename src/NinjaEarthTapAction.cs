@@ -77,9 +77,9 @@ public class NinjaEarthTapAction : NinjaTapAction {
 		{
 			objectsUnderTornado = Physics2D.OverlapAreaAll(new Vector2(tornadoEffect.position.x - 1, tornadoEffect.position.y), new Vector2(tornadoEffect.position.x + 1, tornadoEffect.position.y + 5), 1 << LayerMask.NameToLayer ("Construction"));
 			yield return new WaitForSeconds(Random.Range(0.3f, 0.7f));
-			// The int overload excludes the upper bound, so the direction is -1 or 0.
-			sideDirection = Random.Range(-1, 1);
-			// With tornadoForce 10, the sideways force is -5 or 0.
+			// The int overload excludes the upper bound, so the direction is -1, 0 or 1.
+			sideDirection = Random.Range(-1, 2);
+			// With tornadoForce 10, the sideways force is -5, 0 or 5.
 			tornadoSideVelocity = (tornadoForce/2 * sideDirection);
 			tornadoUpVelocity = tornadoForce * 2;
 		}

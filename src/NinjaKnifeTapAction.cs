@@ -23,9 +23,8 @@ public class NinjaKnifeTapAction : NinjaTapDirectionAction {
             isAction = true;
             for (int i = 0; i < 3; i++) {
 
-                // knifeAngle * 3 / 2 is integer math: with 5 it is 7, so the knives fly at
-                // touchAngle -7, -2 and +3 degrees.
-                float angle = touchAngle - knifeAngle * 3 / 2 + knifeAngle * i;
+                // With 5 the knives fly at touchAngle -5, 0 and +5 degrees.
+                float angle = touchAngle - knifeAngle * (3 - 1) / 2 + knifeAngle * i;
                 Projectile toAddForceProjectile = SpawnProjectile();
                 // Every knife sprite faces the touch direction, even though the side knives fly at
                 // an offset.
@@ -36,10 +35,10 @@ public class NinjaKnifeTapAction : NinjaTapDirectionAction {
     }
 
     /// <summary>
-    /// Rotates the vector held in angleVector by angle in radians and normalizes the result.
+    /// Rotates the unit x vector held in angleVector by angle in radians and normalizes the result.
     /// </summary>
     public static Vector2 AngleToVector(float angle) {
-        Vector2 angleVector = new Vector2();
+        Vector2 angleVector = new Vector2(1, 0);
         float angleSin = Mathf.Sin(angle);
         float angleCos = Mathf.Cos(angle);
         float a = angleVector.x;

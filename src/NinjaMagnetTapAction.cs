@@ -60,9 +60,8 @@ public class NinjaMagnetTapAction : NinjaTapAction {
                 break;
             }
             yield return new WaitForSeconds(0.1f);
-            // Operator precedence makes this (-2 << ninjaLayer) | enemyLayerIndex, which ORs in
-            // the layer index, not a shifted bit.
-            Explosion.CircleExplosionReverse(thisTransform.position, fieldRadius, fieldForce, -2 << LayerMask.NameToLayer("Ninja") | LayerMask.NameToLayer("Enemy"));      // выталкивание
+            // Every layer but the ninjas', the enemies' among them.
+            Explosion.CircleExplosionReverse(thisTransform.position, fieldRadius, fieldForce, ~(1 << LayerMask.NameToLayer("Ninja")) | 1 << LayerMask.NameToLayer("Enemy"));      // выталкивание
         }
     }
 }

@@ -53,8 +53,8 @@ public class NinjaRadioWaveTapAction : NinjaTapAction {
                 break;
             }
             yield return new WaitForSeconds(0.1f);
-            // -2 << layer sets every bit from the ninja layer up except the ninja's own bit.
-            Explosion.CircleForce(thisTransform.position, fieldRadius, fieldForce, -2 << LayerMask.NameToLayer("Ninja"));      // притаскивание
+            // Every layer but the ninjas'.
+            Explosion.CircleForce(thisTransform.position, fieldRadius, fieldForce, ~(1 << LayerMask.NameToLayer("Ninja")));      // притаскивание
 
         }
     }

@@ -26,7 +26,7 @@ public class NinjaSurikenTapAction : NinjaTapDirectionAction {
 	            for (int i = 0; i < starsCount; i++)
 	            {
 	                //Суйрикэны	
-	                float angle = touchAngle - starAngle * starsCount/2f + starAngle * i;
+	                float angle = touchAngle - starAngle * (starsCount - 1)/2f + starAngle * i;
 	                Projectile toAddForceProjectile = SpawnProjectile();
 	                toAddForceProjectile.Launch(angle, projectileSpeed);
 	            }	
@@ -38,10 +38,10 @@ public class NinjaSurikenTapAction : NinjaTapDirectionAction {
 
 
     /// <summary>
-    /// Rotates the vector held in angleVector by angle in radians and normalizes it.
+    /// Rotates the unit x vector held in angleVector by angle in radians and normalizes it.
     /// </summary>
     public static Vector2 AngleToVector(float angle) {
-        Vector2 angleVector = new Vector2();
+        Vector2 angleVector = new Vector2(1, 0);
         float angleSin = Mathf.Sin(angle);
         float angleCos = Mathf.Cos(angle);
         float a = angleVector.x;

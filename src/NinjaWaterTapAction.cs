@@ -60,13 +60,13 @@ public class NinjaWaterTapAction : NinjaTapDirectionAction {
             yield return new WaitForSeconds(0.1f);
             
             // Вектор направления
-            Vector2 direction = Vector2.right;
+            Vector2 direction = directionType == DirType.Down ? -Vector2.up : new Vector2(Mathf.Cos(touchAngle * Mathf.Deg2Rad), Mathf.Sin(touchAngle * Mathf.Deg2Rad));
             
             Ray2D ray = new Ray2D(thisTransform.position,direction);
             RaycastHit2D hit = Physics2D.Raycast(new Vector2(thisTransform.position.x,thisTransform.position.y),direction,lineLength);
             if (hit.collider != null) {
-                // Precedence makes the mask (-2 << ninjaLayer) | groundLayerIndex.
-                Collider2D[] circleHit = Physics2D.OverlapCircleAll(hit.point, colliderRadius, -2 << LayerMask.NameToLayer("Ninja") | LayerMask.NameToLayer("Ground"));
+                // Every layer but the ninjas', the ground's among them.
+                Collider2D[] circleHit = Physics2D.OverlapCircleAll(hit.point, colliderRadius, ~(1 << LayerMask.NameToLayer("Ninja")) | 1 << LayerMask.NameToLayer("Ground"));
                 if (circleHit.Length > 0) {
                     // для каждого касания
                     for (int i = 0; i< circleHit.Length; i++) {

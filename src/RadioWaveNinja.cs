@@ -30,8 +30,8 @@ public class RadioWaveNinja : Ninja
 			effect.SetActive(true);
 			
 			Vector2 pos = new Vector2(thisTransform.position.x, thisTransform.position.y);
-			// The layer mask is built from a shift over the OR of the two layer indices.
-			Collider2D[] hits = Physics2D.OverlapCircleAll(pos, 3.0f, -2 << (LayerMask.NameToLayer("Ninja") | LayerMask.NameToLayer("Enemy")));			
+			// Every layer but the ninjas' and the enemies'.
+			Collider2D[] hits = Physics2D.OverlapCircleAll(pos, 3.0f, ~(1 << LayerMask.NameToLayer("Ninja") | 1 << LayerMask.NameToLayer("Enemy")));			
 			
 			int L = hits.Length;
 			Wood wood;

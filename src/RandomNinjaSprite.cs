@@ -63,8 +63,8 @@ public class RandomNinjaSprite : MonoBehaviour
 	{
 		while (true)
 		{			
-			// Changes the colours every second; the time field is not read.
-			yield return new WaitForSeconds (1);
+			// Changes the colours every time seconds.
+			yield return new WaitForSeconds (time);
 			ChangeSprite();
 		}
 	}

@@ -33,6 +33,7 @@ public class Trajectory : MonoBehaviour {
   {
     StopCoroutine("StartCalculateI");
     Messenger.RemoveListener<Ninja, float>("NinjaCollision", DrawTrajectory);
+    Messenger.RemoveListener("CatapultShot", StartCalculate);
   }
 
   private void ClearPoints()

@@ -21,7 +21,7 @@ public class TrajectoryNinja : Ninja
 	}
 
 	public float getX(float t)	{
-		return -(throvSpeedVector.x) * t - thisTransform.position.x;
+		return -(throvSpeedVector.x) * t + thisTransform.position.x;
 	}
 
 	public float getY(float t)	{
@@ -54,7 +54,7 @@ public class TrajectoryNinja : Ninja
 		{
 			list.Add(getXY(i*15));
 			RaycastHit2D hit;
-			hit = Physics2D.Linecast (list[i-1], list[i], -2 << LayerMask.NameToLayer("Ninja"));
+			hit = Physics2D.Linecast (list[i-1], list[i], ~(1 << LayerMask.NameToLayer("Ninja")));
 			if (hit.collider != null)
 				break;
 		}

@@ -84,7 +84,7 @@ public class VoteManager : MonoBehaviour
 
     public void _Open()
     {
-        this.thisGameObject.MoveTo(this.thisTransform.InverseTransformVector(this.openPosition), 0.8f, 0f, EaseType.easeOutBack);
+        this.thisGameObject.MoveTo(this.openPosition, 0.8f, 0f, EaseType.easeOutBack);
     }
 
     public void StartGame()

@@ -44,7 +44,7 @@ public class _Rubber : MonoBehaviour {
 		End.transform.position = Begin.transform.position;
 		End.transform.rotation = Quaternion.Euler(Vector3.zero);
 		Middle.transform.rotation = Quaternion.Euler(Vector3.zero);
-		Middle.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2(MaxHeight, 0);
+		Middle.GetComponent<tk2dSlicedSprite>().dimensions = new Vector2(0, MaxHeight);
 	}
 	
 	void FixedUpdate () {

@@ -9,10 +9,12 @@ public class _TouchManager : MonoBehaviour {
 	
 	/// <summary>
 	/// The left mouse button is reported as a touch with fingerId 10, so mouse and finger input go
-	/// out as the same broadcasts.
+	/// out as the same broadcasts. Runs once a frame, as the button's down and up do; touches holds
+	/// the frame's touches.
 	/// </summary>
-	void FixedUpdate () {
+	void Update () {
 		MyTouch d = new MyTouch();
+		touches.Clear();
 		
 		if (Input.GetMouseButton(0)) {
 			d = new MyTouch();
@@ -27,7 +29,7 @@ public class _TouchManager : MonoBehaviour {
 				d.phase = TouchPhase.Began;
 			} else {
 				// A squared travel above 1 means the cursor moved more than one pixel since the
-				// last step.
+				// last frame.
 				if (d.deltaPosition.sqrMagnitude > 1f) {
 					d.phase = TouchPhase.Moved;
 				} else {
@@ -51,7 +53,7 @@ public class _TouchManager : MonoBehaviour {
 			lastMousePosition = d.position;
 			
 			SendMessage(d);
-			touches.RemoveAt(0);
+			touches.Insert(0, d);
 		}
 		
 		for(int i = 0; i < Input.touches.Length; i++)

@@ -65,8 +65,8 @@ public class ImpactPowersTests : GameTest
 		Level(typeof(ChakiNinja));
 		Shoot(-2.75f, -1);
 
-		// Wood1 (health 4) is hit first: 1 from the impact, then half or all of its health.
-		Assert.True(!Alive("Wood1") || Of<Wood>("Wood1").currentHealth == 1);
+		// Wood1 (health 4) is hit first: 1 from the impact, then half or all of what remains.
+		Assert.True(!Alive("Wood1") || Of<Wood>("Wood1").currentHealth == 2);
 	}
 
 	[Fact]
@@ -163,11 +163,14 @@ public class ImpactPowersTests : GameTest
 		Assert.False(Alive("Enemy1") || Alive("Enemy2"));
 	}
 
-	[Fact]
-	public void Job58_RadioWave()
+	// Wood1 on its own layer or on the default one.
+	[Theory]
+	[InlineData("Construction")]
+	[InlineData("Default")]
+	public void Job58_RadioWave(string layer)
 	{
 		GameObject wave = null;
-		Level(typeof(RadioWaveNinja), n => ((RadioWaveNinja)n).effect = wave = Part("Wave", n));
+		Level(typeof(RadioWaveNinja), n => { ((RadioWaveNinja)n).effect = wave = Part("Wave", n); GameObject.Find("Wood1").layer = LayerMask.NameToLayer(layer); });
 		Ninja ninja = Shoot(-3.25f, -0.5f);
 
 		// Landing at x 5.7: time slows to 0.4 (0.008 s a step) and the wood within 3 breaks.
@@ -226,11 +229,11 @@ public class ImpactPowersTests : GameTest
 		Assert.Equal("Ninja1", Find<Catapult>().ninja.name);
 
 		// Ninja4 hears each landing once, the first level's Ninja4 none. When Ninja1 lands (on
-		// Enemy2), it moves to Ninja1's height in 1 s, then flies at it at Ninja1's throw speed.
+		// Enemy2), it moves to Ninja1's height in 1 s, then flies level at it at Ninja1's throw speed.
 		Ninja next = Land(-2.5f, -1.5f);
 		Listener heard = Of<Listener>("Ninja4");
 		Assert.True(gone.heard == 0 && heard.heard == 2);
-		Vector2 way = (heard.at - (Vector2)ninja.transform.position).normalized;
+		Vector2 way = new Vector2(heard.at.x - ninja.transform.position.x, 0).normalized;
 		Engine.Run(1);
 		Assert.Equal(heard.at.y, ninja.transform.position.y, 3);
 		Assert.Equal(way * next.throwSpeed, ninja.thisRigidbody2D.velocity);
@@ -327,10 +330,13 @@ public class ImpactPowersTests : GameTest
 		Assert.Equal("Ninja1", Find<Catapult>().ninja.name);
 	}
 
-	[Fact]
-	public void Job66_MagnetWave()
+	// Stone1 on its own layer or on the default one.
+	[Theory]
+	[InlineData("Construction")]
+	[InlineData("Default")]
+	public void Job66_MagnetWave(string layer)
 	{
-		Level(typeof(Ninja), n => n.gameObject.AddComponent<MagneteWave>());
+		Level(typeof(Ninja), n => { n.gameObject.AddComponent<MagneteWave>(); GameObject.Find("Stone1").layer = LayerMask.NameToLayer(layer); });
 		Ninja ninja = Shoot(-2.5f, -1.5f);
 
 		// On Enemy2 it pulls the blocks within 3 (not enemies) and halves the time scale.

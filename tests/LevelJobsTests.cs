@@ -109,14 +109,18 @@ public class LevelJobsTests : GameTest
 		Assert.Equal(clear ? Find<Score>().score : 0, PlayerPrefs.GetInt(Name));
 	}
 
-	[Fact]
-	public void Job32_RandomEnemy()
+	// The pool's prefab with random cleared, or left at its default.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void Job32_RandomEnemy(bool random)
 	{
 		GameObject placeholder = null;
 		Engine.RegisterScene("Level1Clan1", () =>
 		{
 			Build();
 			Enemy prefab = BuildEnemy("Pooled", 0, 0);
+			prefab.random = random;
 			Engine.MakePrefab(prefab.gameObject);
 			placeholder = Make("RandomEnemy", null, 12, -3.6f);
 			Add<EnemyPool>(placeholder, p => p.pool = new[] { prefab });
@@ -130,6 +134,7 @@ public class LevelJobsTests : GameTest
 		Assert.Equal(3, levelManager.enemysList.Count);
 		Enemy pooled = levelManager.enemysList.Find(e => e.name == "Pooled(Clone)");
 		Assert.Equal(placeholder.transform.position.x, pooled.transform.position.x);
+		Assert.Empty(Engine.Errors);
 	}
 
 	[Fact]

@@ -571,14 +571,17 @@ public class ScreensTests : GameTest
 		tk2dSprite eyes = enemy.GetComponentInChildren<Eyes>().GetComponent<tk2dSprite>();
 		Assert.True(Shows(enemy.GetComponentInChildren<Mouth>().GetComponent<tk2dSprite>(), "MouthSmile2"));
 		enemy.Damage(1);
-		Assert.Equal(EmotionType.Hit1, enemy.GetComponent<EmotionsManager>().emotion.emotion);
-		Assert.True(Shows(eyes, "EyeOg1"));
+		Emotion hit = enemy.GetComponent<EmotionsManager>().emotion;
+		Assert.Equal(EmotionType.Hit1, hit.emotion);
+		// Either of Hit1's eyes, Die1 or Die4.
+		string open = hit.currentEyes == EyesType.Die4 ? "EyeOg4" : "EyeOg1";
+		Assert.True(Shows(eyes, open));
 		bool closed = false, reopened = false;
 		for (int i = 0; i < 250; i++)
 		{
 			Engine.Step();
 			if (Shows(eyes, "Eye4")) closed = true;
-			else if (closed && Shows(eyes, "EyeOg1")) reopened = true;
+			else if (closed && Shows(eyes, open)) reopened = true;
 		}
 		Assert.True(closed && reopened);
 	}
@@ -632,7 +635,7 @@ public class ScreensTests : GameTest
 		Near(new Vector2(pixels, 20 - pixels / 50), old.Middle.GetComponent<tk2dSlicedSprite>().dimensions);
 		old.Shot();
 		Near(old.Begin.transform.position, old.End.transform.position);
-		Near(new Vector2(20, 0), old.Middle.GetComponent<tk2dSlicedSprite>().dimensions);
+		Near(new Vector2(0, 20), old.Middle.GetComponent<tk2dSlicedSprite>().dimensions);
 	}
 
 	[Theory]

@@ -95,13 +95,13 @@ public class TapPowersTests : GameTest
 		Engine.Run(0.3f);
 		TapToward("Enemy2");
 
-		// At the touch -7, -2 and +3 degrees (integer 5 * 3 / 2), twice the speed, all facing the touch.
+		// At the touch -5, 0 and +5 degrees, twice the speed, all facing the touch.
 		float touch = Get<float>(knives, "touchAngle");
 		List<KnifeProjectile> spawned = Spawned<KnifeProjectile>();
 		Assert.Equal(3, spawned.Count);
 		for (int i = 0; i < 3; i++)
 		{
-			AssertVelocity(touch - 7 + 5 * i, 30, spawned[i].thisRigidBody2D.velocity);
+			AssertVelocity(touch - 5 + 5 * i, 30, spawned[i].thisRigidBody2D.velocity);
 			Assert.Equal((touch + 360) % 360, spawned[i].transform.rotation.eulerAngles.z, 2);
 		}
 		// The upper two knives take Wood1 and Stone1 under Enemy2; the lowest falls short.
@@ -120,11 +120,12 @@ public class TapPowersTests : GameTest
 			s.projectileSpeed = 15;
 		});
 		Engine.Run(0.3f);
-		TapToward("Enemy2");
+		// Aimed a unit over Enemy2: the middle star drops onto it.
+		Tap(Vector3.Lerp(ninja.transform.position, GameObject.Find("Enemy2").transform.position + Vector3.up, 0.25f));
 		float touch = Get<float>(stars, "touchAngle");
 		List<Suriken> spawned = Spawned<Suriken>();
 		Assert.Equal(3, spawned.Count);
-		for (int i = 0; i < 3; i++) AssertVelocity(touch - 15 + 10 * i, 30, spawned[i].thisRigidBody2D.velocity);
+		for (int i = 0; i < 3; i++) AssertVelocity(touch - 10 + 10 * i, 30, spawned[i].thisRigidBody2D.velocity);
 		TapScreen();
 		Assert.Equal(3, Spawned<Suriken>().Count);
 		Engine.Run(0.5f);
@@ -203,8 +204,10 @@ public class TapPowersTests : GameTest
 		Assert.Equal(1, ninja.thisRigidbody2D.gravityScale);
 	}
 
-	[Fact]
-	public void Job42_WaterPush()
+	[Theory]
+	[InlineData(3f)]
+	[InlineData(-3f)]
+	public void Job42_WaterPush(float ahead)
 	{
 		Shoot<NinjaWaterTapAction>(typeof(WaterNinja), FlatX, FlatY, w =>
 		{
@@ -214,15 +217,16 @@ public class TapPowersTests : GameTest
 			w.force = 2;
 		});
 		FlyTo(5);
-		TapScreen();
+		Tap(ninja.transform.position + new Vector3(ahead, 0, 0));
 		Transform wave = GameObject.Find("Wave(Clone)").transform;
 
 		// From 0.3 scaled seconds on, every 0.1 the bodies within 3 of the ray's hit (the ray starts
-		// in the ninja) are pushed right.
+		// in the ninja) are pushed the tap's way: both blocks on, or Wood1 back.
 		Engine.Step(80);
 		Assert.Equal(0.4f, Time.timeScale);
 		Assert.True(Vector3.Distance(ninja.transform.position, wave.position) < 0.2f);
-		Assert.True(GameObject.Find("Stone1").transform.position.x > 8.3f && GameObject.Find("Wood1").transform.position.x > 8.3f);
+		float wood = GameObject.Find("Wood1").transform.position.x;
+		Assert.True(ahead > 0 ? GameObject.Find("Stone1").transform.position.x > 8.3f && wood > 8.3f : wood < 7.7f);
 		Engine.Step(90);
 		Assert.Equal(1, Time.timeScale);
 	}
@@ -257,11 +261,15 @@ public class TapPowersTests : GameTest
 		Field(-1);
 	}
 
-	[Fact]
-	public void Job44_RadioWave()
+	// Enemy2 on its own layer or on the default one.
+	[Theory]
+	[InlineData("Enemy")]
+	[InlineData("Default")]
+	public void Job44_RadioWave(string layer)
 	{
 		Shoot<NinjaRadioWaveTapAction>(typeof(Ninja), FlatX, FlatY, m =>
 		{
+			GameObject.Find("Enemy2").layer = LayerMask.NameToLayer(layer);
 			m.effect = Child(m, "Field");
 			m.effectTime = 1;
 			m.fieldRadius = 5;

@@ -112,7 +112,7 @@ public class TouchTests : GameTest
 	public void Job68_TouchRelay()
 	{
 		LoadLevel();
-		new GameObject("TouchRelay").AddComponent<_TouchManager>();
+		_TouchManager relay = new GameObject("TouchRelay").AddComponent<_TouchManager>();
 		List<string> heard = new List<string>();
 		foreach (string name in new[] { "Began", "Moved", "Ended" })
 			Messenger.AddListener<MyTouch, TouchPhase>(name, (t, phase) => heard.Add(name + " " + t.fingerId + " " + t.position.x));
@@ -121,8 +121,11 @@ public class TouchTests : GameTest
 		Engine.Step();
 		Input.SetMouse(true, new Vector3(150, 200, 0));
 		Engine.Step(2);
+		// The relay holds the frame's touches: the held button once.
+		Assert.Single(relay.touches);
 		Input.SetMouse(false, new Vector3(150, 200, 0));
-		Engine.Step();
+		Engine.Step(2);
+		Assert.Empty(relay.touches);
 		Touch(3, new Vector2(300, 100));
 		Touch(3, new Vector2(320, 100));
 		Lift(3);

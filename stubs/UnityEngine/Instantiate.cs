@@ -24,7 +24,7 @@ namespace UnityEngine
 			}
 		}
 
-		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
+		internal static Object Instantiate(Object original, Vector3? position, Quaternion? rotation, Transform parent = null)
 		{
 			GameObject source = original is Component ? ((Component)original).gameObject : (GameObject)original;
 			Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
@@ -33,7 +33,7 @@ namespace UnityEngine
 			GameObject clone;
 			try
 			{
-				clone = CloneTree(source, null, map);
+				clone = CloneTree(source, parent, map);
 				foreach (KeyValuePair<Object, Object> pair in new List<KeyValuePair<Object, Object>>(map))
 					if (pair.Key is Component && !(pair.Key is Transform)) CopyFields(pair.Key, pair.Value, map);
 			}

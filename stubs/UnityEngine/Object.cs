@@ -52,6 +52,11 @@ namespace UnityEngine
 			return Engine.Instantiate(original, position, rotation);
 		}
 
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
+		{
+			return Engine.Instantiate(original, position, rotation, parent);
+		}
+
 		public static T FindObjectOfType<T>() where T : Object { return (T)FindObjectOfType(typeof(T)); }
 
 		public static Object FindObjectOfType(Type type)
