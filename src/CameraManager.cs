@@ -57,7 +57,7 @@ public class CameraManager : MonoBehaviour
     private void OnEnable()
     {
         // TouchesEnded and TouchesCancelled share one handler, so lifting a finger and a cancelled
-        // touch both re-enable swipe movement.
+        // touch both re-enable swipe movement while the sling is neither strained nor shot.
         TouchManager.Instance.TouchesBegan += HandleTouchesBegan;
         TouchManager.Instance.TouchesCancelled += HandleTouchesCancelled;
         TouchManager.Instance.TouchesEnded += HandleTouchesCancelled;
