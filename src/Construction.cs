@@ -106,9 +106,9 @@ public class Construction : MonoBehaviour {
 
   private GameObject spawnParticle()
   {
-    var obj_ = (GameObject)(Instantiate(particle.gameObject, thisTransform.position, Quaternion.identity));
-    obj_.SetActive(true);
-    return obj_;
+    var particleObject = (GameObject)(Instantiate(particle.gameObject, thisTransform.position, Quaternion.identity));
+    particleObject.SetActive(true);
+    return particleObject;
   }
   
   // Use this for initialization

@@ -61,11 +61,11 @@ public class Enemy : MonoBehaviour
       gameObject.SetActive(false);
       // The int overload of Random.Range excludes the upper bound, so the index stays inside the
       // pool. An empty pool fails here.
-      var _go = (Enemy) Instantiate(enemyPool.pool[UnityEngine.Random.Range(0, enemyPool.pool.Length)],
+      var copy = (Enemy) Instantiate(enemyPool.pool[UnityEngine.Random.Range(0, enemyPool.pool.Length)],
                                           thisTransform.position, thisTransform.rotation, thisTransform);
-      _go.random = false;
-      _go.transform.SetParent(thisTransform.parent);
-      _go.gameObject.SetActive(true);
+      copy.random = false;
+      copy.transform.SetParent(thisTransform.parent);
+      copy.gameObject.SetActive(true);
     }
   }
 
@@ -152,9 +152,9 @@ public class Enemy : MonoBehaviour
 
   private GameObject SpawnParticle(ParticleSystem particle)
   {
-    var obj_ = (GameObject)(Instantiate(particle.gameObject, thisTransform.position, Quaternion.identity));
-    obj_.SetActive(true);
-    return obj_;
+    var particleObject = (GameObject)(Instantiate(particle.gameObject, thisTransform.position, Quaternion.identity));
+    particleObject.SetActive(true);
+    return particleObject;
   }
 
   private IEnumerator EnemyCheckBounds()

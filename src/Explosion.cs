@@ -23,16 +23,16 @@ public class Explosion
         // below distance 1 it exceeds Force.
         rb.AddForce(new Vector2(dirX, dirY).normalized * (Force/Vector2.Distance(rb.position,position)),ForceMode2D.Impulse);
 
-        var gb = colliders[i].GetComponent<Construction>();
-        var _en = colliders[i].GetComponent<Enemy>();
-        if (gb != null)
+        var construction = colliders[i].GetComponent<Construction>();
+        var enemy = colliders[i].GetComponent<Enemy>();
+        if (construction != null)
         {
           // While this is pending, Construction.hit does not call Destruct itself.
-          gb.Invoke("Destruct",0.1f);
+          construction.Invoke("Destruct",0.1f);
         }
-        if (_en != null)
+        if (enemy != null)
         {
-          _en.Invoke("Die",0.1f);
+          enemy.Invoke("Die",0.1f);
         }
       }
     }

@@ -13,9 +13,9 @@ public class MagneteWave : NinjaCollisionAction {
 	
 	void OnCollisionEnter2D(Collision2D col)
 	{
-		Rigidbody2D ninja = col.gameObject.GetComponent<Rigidbody2D>();
+		Rigidbody2D body = col.gameObject.GetComponent<Rigidbody2D>();
 		
-		if(ninja!=null){
+		if(body!=null){
     		Explosion.CircleExplosionReverse( gameObject.GetComponent<Rigidbody2D>().position, 3f, 10f, ~(1 << LayerMask.NameToLayer("Ninja") | 1 << LayerMask.NameToLayer("Enemy")));
 			// Invoke uses scaled time, so at scale 0.5 the reset happens after about 2 real
 			// seconds.

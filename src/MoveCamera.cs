@@ -177,12 +177,12 @@ public class MoveCamera : CameraBehaviour
 		thisTransform.position = currentPosition;
 
 		// One world unit of tolerance around each end point.
-		float _8degrees = 1;
+		float stopDistance = 1;
 
 		// Inertia stops near either end point. canMove stays false until touches end, and
 		// CameraManager then sets it again.
-		if (Math.Abs(thisTransform.position.x - catapultPosition.x) < _8degrees || 
-		    Math.Abs(thisTransform.position.x - constrPosition.x) < _8degrees)
+		if (Math.Abs(thisTransform.position.x - catapultPosition.x) < stopDistance || 
+		    Math.Abs(thisTransform.position.x - constrPosition.x) < stopDistance)
 		{
 			direction = 0;
 			canMove = false;

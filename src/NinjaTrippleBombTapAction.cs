@@ -19,7 +19,7 @@ public class NinjaTrippleBombTapAction : NinjaTapAction  {
                 actionCount--;
 
                 // Grows by 0.05 before each use, so the speed multipliers are 1.0, 1.05 and 1.1.
-                float animTime = .05f;
+                float speedBonus = .05f;
                 
                 // для каждого из 3 снарядов
                 for (int i = -1; i <=1; i++) {
@@ -32,8 +32,8 @@ public class NinjaTrippleBombTapAction : NinjaTapAction  {
                     Vector2 dirVec = Quaternion.AngleAxis(2*i-2, new Vector3(0,0,1)) * new Vector2(ninja.thisRigidbody2D.velocity.x, ninja.thisRigidbody2D.velocity.y) ;
 
                     // меняем скорость снаряда, каждый следующий снаряд быстрее
-                    animTime += .05f;
-                    toAddForceProjectile.thisRigidBody2D.velocity = dirVec * (0.9f+animTime);
+                    speedBonus += .05f;
+                    toAddForceProjectile.thisRigidBody2D.velocity = dirVec * (0.9f+speedBonus);
                 }
             }
         }

@@ -24,10 +24,10 @@ public class Preloader : MonoBehaviour {
 		Messenger.AddListener<string>("LoadLevel", StartLoading);
 	}
 	
-	void StartLoading(string levelNumber)
+	void StartLoading(string levelName)
 	{
 		preloaderScreen.SetActive(true);
-		StartCoroutine(LoadLevel(levelNumber));
+		StartCoroutine(LoadLevel(levelName));
 	}
 	
 	IEnumerator LoadLevel(string levelName)

@@ -96,7 +96,7 @@ public class Trajectory : MonoBehaviour {
     points.Add(catapult.ninja.thisTransform.position);
   }
 
-  private void DrawTrajectory2(Ninja n, int _speed)
+  private void DrawTrajectory2(Ninja n, int score)
   {
     // Death carries an int, so it is routed to the float handler. The speed argument is not used
     // there.
