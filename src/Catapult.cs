@@ -348,7 +348,6 @@ public class Catapult : MonoBehaviour
 				// The ninja is made kinematic, so physics does not move it while it sits in the
 				// sling.
 				ninja.thisRigidbody2D.isKinematic = true;
-                ninja.thisTransform.rotation = new Quaternion();
 				ninjaTransform = ninja.transform;
                 ninja.Status = NinjaStatus.InHolder;
                 ninja.thisStartPosition = middleBeginPos;

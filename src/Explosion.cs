@@ -72,9 +72,6 @@ public class Explosion
         float dirY = -rb.position.y + position.y;
 
         rb.AddForce(new Vector2(dirX, dirY).normalized * (Force / Vector2.Distance(rb.position, position)), ForceMode2D.Impulse);
-
-        var gb = colliders[i].GetComponent<Construction>();
-        var _en = colliders[i].GetComponent<Enemy>();
       }
     }
   }

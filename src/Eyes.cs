@@ -1,6 +1,5 @@
 using UnityEngine;
 using TouchScript;
-using UnityEngine;
 
 public class Eyes: MonoBehaviour
 {

@@ -59,11 +59,8 @@ public class Global : MonoBehaviour {
 		
 		if( tempStrings.Length == 2 )
 		{
-			int tempLevel	 = int.Parse(tempStrings[0]);
-			int tempSelClan  = int.Parse(tempStrings[1]);
-			
-			level = tempLevel;
-			selectedClan = tempSelClan;
+			level = int.Parse(tempStrings[0]);
+			selectedClan = int.Parse(tempStrings[1]);
 		}
 	}
 

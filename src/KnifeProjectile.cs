@@ -15,7 +15,7 @@ public class KnifeProjectile : Projectile
 		if (c != null) {
 			// Deals the target's full remaining health, so a knife always destroys what it hits,
 			// then vanishes.
-			c.hit (Mathf.RoundToInt(c.health));
+			c.hit (c.health);
 		}
 
 		if (e != null) {

@@ -90,7 +90,7 @@ public class MoveCamera : CameraBehaviour
         constrPosition = constrPosition / cs.Length;
 
         // The camera starts over the constructions, with the screen bottom on the ground line.
-        thisTransform.position = new Vector3(constrPosition.x, bottomTrigger.position.y - tkCamera.ScreenExtents.yMin + 0.0f, thisTransform.position.z);
+        thisTransform.position = new Vector3(constrPosition.x, bottomTrigger.position.y - tkCamera.ScreenExtents.yMin, thisTransform.position.z);
 
         float minXPosition = leftTrigger.position.x + tkCamera.ScreenExtents.xMax;
         float maxXPosition = rightTrigger.position.x - tkCamera.ScreenExtents.xMax;
@@ -110,7 +110,7 @@ public class MoveCamera : CameraBehaviour
     {
         // Moves by the world-space distance between the finger's previous and current x, so the
         // scene follows the finger. The y and z parts cancel to zero.
-        thisTransform.Translate(new Vector3(((Camera)thisCamera.GetComponent(typeof(Camera))).ScreenToWorldPoint(finger.PreviousPosition).x, bottomTrigger.position.y - tkCamera.ScreenExtents.yMin + 0.0f, thisTransform.position.z) - new Vector3(((Camera)thisCamera.GetComponent(typeof(Camera))).ScreenToWorldPoint(finger.Position).x, bottomTrigger.position.y - tkCamera.ScreenExtents.yMin + 0.0f, thisTransform.position.z));
+        thisTransform.Translate(new Vector3(thisCamera.ScreenToWorldPoint(finger.PreviousPosition).x, bottomTrigger.position.y - tkCamera.ScreenExtents.yMin, thisTransform.position.z) - new Vector3(thisCamera.ScreenToWorldPoint(finger.Position).x, bottomTrigger.position.y - tkCamera.ScreenExtents.yMin, thisTransform.position.z));
 
 		float minXPosition = leftTrigger.position.x + tkCamera.ScreenExtents.xMax;
 		float maxXPosition = rightTrigger.position.x - tkCamera.ScreenExtents.xMax;

@@ -65,7 +65,6 @@ public class Ninja : MonoBehaviour
 		thisRigidbody2D		= this.GetComponent<Rigidbody2D>();
 		thisTransform		= this.GetComponent<Transform>();
 		thisGameObject		= gameObject;
-		thisGameObject		= gameObject;
 
 		thisTapAction		= GetComponent<NinjaTapAction>();
 		thisCollisionAction	= GetComponent<NinjaCollisionAction>();

@@ -20,7 +20,7 @@ public class NinjaChangelingAction : NinjaCollisionAction {
 			Messenger.Broadcast("CatapultFree");
 			ninja.Die();
 			GameObject targetObject = col.gameObject;
-			GameObject change = Instantiate(targetObject , thisTransform.position , colliderTransform.rotation) as GameObject;
+			Instantiate(targetObject , thisTransform.position , colliderTransform.rotation);
 		}
 	}
 }

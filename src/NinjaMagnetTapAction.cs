@@ -16,7 +16,6 @@ public class NinjaMagnetTapAction : NinjaTapAction {
 
 	void Start () {
 		base.Start();
-        ParticleSystem ps;
 	}
 
     public override void Action (Vector3 worldTouchPoint) {

@@ -15,7 +15,6 @@ public class NinjaRadioWaveTapAction : NinjaTapAction {
 
 	void Start () {
 		base.Start();
-        ParticleSystem ps;
 	}
 
     public override void Action (Vector3 worldTouchPoint) {

@@ -16,7 +16,7 @@ public class NinjaTapManager : MonoBehaviour {
         thisTapAction = GetComponent<NinjaTapAction>();
 		// The handler stays subscribed to the TouchManager singleton for the life of the game.
 		TouchManager.Instance.TouchesBegan += HandleTouchesBegan;
-        GameObject cameraGameObject = GameObject.FindGameObjectWithTag("MainCamera") as GameObject;
+        GameObject cameraGameObject = GameObject.FindGameObjectWithTag("MainCamera");
         mainCamera = cameraGameObject.GetComponent<tk2dCamera>();
 
 	}

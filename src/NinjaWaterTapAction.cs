@@ -11,7 +11,6 @@ public class NinjaWaterTapAction : NinjaTapDirectionAction {
     private Vector3 thisWorldTouchPoint;
 	void Start () {
 		base.Start();
-        ParticleSystem ps;
 	}
 
     public override void Action (Vector3 worldTouchPoint) {
@@ -62,7 +61,6 @@ public class NinjaWaterTapAction : NinjaTapDirectionAction {
             // Вектор направления
             Vector2 direction = directionType == DirType.Down ? -Vector2.up : new Vector2(Mathf.Cos(touchAngle * Mathf.Deg2Rad), Mathf.Sin(touchAngle * Mathf.Deg2Rad));
             
-            Ray2D ray = new Ray2D(thisTransform.position,direction);
             RaycastHit2D hit = Physics2D.Raycast(new Vector2(thisTransform.position.x,thisTransform.position.y),direction,lineLength);
             if (hit.collider != null) {
                 // Every layer but the ninjas', the ground's among them.

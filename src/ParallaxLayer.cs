@@ -5,5 +5,4 @@ using UnityEngine;
 /// </summary>
 public class ParallaxLayer : MonoBehaviour 
 {
-	public ParallaxLayer () {}
 }

@@ -14,8 +14,6 @@ public class Projectile : MonoBehaviour
 
 	public ReloadCatapult reloadCatapult;
 	
-	public Projectile() {}
-	
 	public void Start () 
 	{
 		thisTransform = transform;

@@ -25,7 +25,7 @@ public class ShareButton : MonoBehaviour
     {
         // Built from the bundle identifier, so the link always points at the Play Store page,
         // whatever the platform.
-        this.gameUrl = "https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier.ToString();
+        this.gameUrl = "https://play.google.com/store/apps/details?id=" + Application.bundleIdentifier;
     }
 
     /// <summary>
@@ -34,52 +34,46 @@ public class ShareButton : MonoBehaviour
     /// </summary>
     public void OnClick()
     {
-        string empty = string.Empty;
+        string url = string.Empty;
         switch (this.shareType)
         {
             case ShareButton.ShareType.Facebook:
                 {
-                    empty = "http://www.facebook.com/sharer.php?s=100";
-                    string str = empty;
-                    empty = str + "&p[url]=" + this.gameUrl;
+                    url = "http://www.facebook.com/sharer.php?s=100";
+                    url += "&p[url]=" + this.gameUrl;
                     break;
                 }
             case ShareButton.ShareType.Twitter:
                 {
-                    empty = "http://twitter.com/share?";
-                    string str2 = empty;
+                    url = "http://twitter.com/share?";
                     // Twitter receives the same link both as the shared URL and as the URL to
                     // count.
-                    empty = str2 + "&url=" + this.gameUrl;
-                    string str3 = empty;
-                    empty = str3 + "&counturl=" + this.gameUrl;
+                    url += "&url=" + this.gameUrl;
+                    url += "&counturl=" + this.gameUrl;
                     break;
                 }
             case ShareButton.ShareType.Vkontakte:
                 {
-                    empty = "http://vkontakte.ru/share.php?";
-                    string str4 = empty;
-                    empty = str4 + "url=" + this.gameUrl;
-                    empty += "&noparse=false";
+                    url = "http://vkontakte.ru/share.php?";
+                    url += "url=" + this.gameUrl;
+                    url += "&noparse=false";
                     break;
                 }
             case ShareButton.ShareType.Odnoklassniki:
                 {
-                    empty = "http://www.odnoklassniki.ru/dk?st.cmd=addShare&st.s=1";
-                    string str5 = empty;
+                    url = "http://www.odnoklassniki.ru/dk?st.cmd=addShare&st.s=1";
                     // Odnoklassniki carries the link in st._surl rather than url.
-                    empty = str5 + "&st._surl=" + this.gameUrl;
+                    url += "&st._surl=" + this.gameUrl;
                     break;
                 }
             case ShareButton.ShareType.Mail:
                 {
-                    empty = "http://connect.mail.ru/share?";
-                    string str6 = empty;
-                    empty = str6 + "url=" + this.gameUrl;
+                    url = "http://connect.mail.ru/share?";
+                    url += "url=" + this.gameUrl;
                     break;
                 }
         }
         MonoBehaviour.print(5356436543L);
-        Application.OpenURL(empty);
+        Application.OpenURL(url);
     }
 }

@@ -2,8 +2,6 @@ using UnityEngine;
 
 public class SoundOptions : MonoBehaviour 
 {
-	public SoundOptions () {}
-
 	public void setSound(UIToggle value)
 	{
 		Debug.Log ("Set sound"+value.value);

@@ -5,8 +5,6 @@ using UnityEngine;
 public class Suriken : Projectile
 {
 
-	public Suriken() {}
-
 	private void Awake()
 	{
 		// Fills the cached fields in Awake, before any Start runs.

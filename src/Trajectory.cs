@@ -20,7 +20,7 @@ public class Trajectory : MonoBehaviour {
   
   void Start () {
 	  thisTransform = transform;
-	  trajectory = (LineRenderer)GetComponent<LineRenderer>();
+	  trajectory = GetComponent<LineRenderer>();
 	  catapult = GetComponentInParent<Catapult>();
 	  
 	  Messenger.MarkAsPermanent("CatapultShot");

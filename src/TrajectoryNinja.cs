@@ -60,11 +60,9 @@ public class TrajectoryNinja : Ninja
 		}
 		
 		
-		int	countt = list.Count;
+		trajectory.SetVertexCount(list.Count);
 		
-		trajectory.SetVertexCount(countt);
-		
-		for (int i = 0; i < countt; i++)
+		for (int i = 0; i < list.Count; i++)
 			trajectory.SetPosition(i, list[i]);
 	}
 	#endregion

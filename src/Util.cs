@@ -1,9 +1,6 @@
 using UnityEngine;
 
 public class Util {
-	public Util() {
-	}
-
 	/// <summary>
 	/// Float division, so a zero maxValue gives infinity or NaN. For example, 50 of 200 gives 25.
 	/// </summary>

@@ -56,7 +56,7 @@ public class VoteManager : MonoBehaviour
 
     public void ThumbUp()
     {
-        string url = "market://details?id=" + Application.bundleIdentifier.ToString();
+        string url = "market://details?id=" + Application.bundleIdentifier;
         Application.OpenURL(url);
         this._Close();
         PlayerPrefs.SetInt("5StarsCanShow", 0);
