@@ -108,7 +108,7 @@ public class LevelManager : MonoBehaviour {
 		
 		Global.Instance.SaveGoodScore(goodScore);
 		
-		Messenger.AddListener<Ninja, int>("Ninja die", NinjaEnemyDie);
+		Messenger.AddListener<Ninja, int>("Ninja die", NinjaDie);
 		Messenger.AddListener<Enemy, int>("Enemy die", EnemyDie);
 		Messenger.AddListener<Construction, int>("Construction destruct", ConstructionDestruct);
 		
@@ -122,7 +122,7 @@ public class LevelManager : MonoBehaviour {
 	
 	private void OnDestroy()
 	{
-		Messenger.RemoveListener<Ninja, int>("Ninja die", NinjaEnemyDie);
+		Messenger.RemoveListener<Ninja, int>("Ninja die", NinjaDie);
 		Messenger.RemoveListener<Enemy, int>("Enemy die", EnemyDie);
 		Messenger.RemoveListener<Construction, int>("Construction destruct", ConstructionDestruct);
 
@@ -291,7 +291,7 @@ public class LevelManager : MonoBehaviour {
 		
 		constructionsList.Remove(constr);
 	}
-	private void NinjaEnemyDie(Ninja ninja, int score)
+	private void NinjaDie(Ninja ninja, int score)
 	{
 		//dodajemy punkty za ninja
 		Messenger.Broadcast<int>("ScoreChanged", score);
