@@ -118,6 +118,9 @@ public class CameraManager : MonoBehaviour
 		if ((e.Touches.Count == 1) || (TouchManager.Instance.NumberOfTouches == 1))
         {
             moveCamera.canMove = false;
+
+			Vector3 worldPos = thisCamera.ScreenToWorldPoint(new Vector3(e.Touches[0].Position.x, e.Touches[0].Position.y));
+            var distance = Vector2.Distance(new Vector2(worldPos.x, worldPos.y), new Vector2(catapultPosition.x, catapultPosition.y));
         }
     }
 
